@@ -224,7 +224,7 @@ namespace DAL.Diverses.Forms
             Application.DoEvents();
 
             // Artikel
-            Artikel artThis = new Artikel((FirmenStammdaten)_FirmenDaten);
+            DAL.Artikel.Artikel artThis = new DAL.Artikel.Artikel((FirmenStammdaten)_FirmenDaten);
 
             KonstantenItemView itemVA = null;
 

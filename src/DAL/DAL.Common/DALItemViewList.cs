@@ -1,0 +1,8 @@
+using System.Collections;
+
+namespace DAL.Common
+{
+	public class DALItemViewList : ArrayList
+	{
+	}
+}

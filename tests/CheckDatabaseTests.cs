@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DAL.Diverses.Forms;
+using Xunit;
+
+namespace GalleLin.Tests
+{
+	public class CheckDatabaseTests
+	{
+		private const string Geloescht = "'11111111-0000-0000-0000-000000000001'";
+		private const string Aktiv = "'11111111-0000-0000-0000-000000000002'";
+
+		private static readonly string[] AdressenSpalten =
+		{
+			"AKTIVITAETEN.Kontakt", "ANGEBOTE.KundenID", "ARCHIVANGEBOTE.KundenID", "AUFTRÄGE.KundenID", "ARCHIVAUFTRÄGE.KundenID",
+			"BESTELLUNGEN.KundenID", "BESTELLVORSCHLAG.LieferantID", "MATERIAL.KundenID", "PROVISIONEN.VertreterID", "KUNDENZUSATZDATEN.KontaktID",
+			"LIEFERANTENZUSATZDATEN.KontaktID", "MITARBEITERZUSATZDATEN.KontaktID", "KUNDENINFO.KundenID", "RECHNUNGSANSCHRIFTEN.KundenID",
+			"RECHNUNGSANSCHRIFTEN.AnschriftID", "ANSPRECHPARTNER.KontaktID", "ANSPRECHPARTNER.AnsprechpartnerID", "EINKAUFSPREISE.Lieferant",
+			"EINKAUFSKONDITIONEN.LieferantID", "VERKAUFSKONDITIONEN.KundeID", "VERTRETERPROVISIONEN.VertreterID", "VERTRETERPROVISIONEN.KundeID",
+		};
+
+		private static readonly string[] ArtikelTabellen =
+		{
+			"ARTIKELBATCHNUMMER", "EINKAUFSPREISE", "ARTIKELFREMDSPRACHE", "PREISLISTEN", "ARTIKELSTAFFELPREIS", "ARTIKELZUSATZDATEN",
+			"BESTELLVORSCHLAG", "LAGERMENGEN", "EINKAUFSKONDITIONEN", "VERKAUFSKONDITIONEN", "STÜCKLÄNGEN",
+		};
+
+		private static void Klicken(Form fenster, string knopf, int karte)
+		{
+			fenster.Controls.OfType<TabControl>().Single().SelectedIndex = karte;
+			fenster.Show();
+			((Button)fenster.Controls.Find(knopf, true).Single()).PerformClick();
+		}
+
+		private static string Leer(string id) =>
+			"INSERT INTO $ADRESSEN$ (ID, Matchcode, Titel, Anrede, Zuname, Vorname, Strasse, Land, PLZ, Ort, Name2, Name3, Gelöscht) VALUES (" + id + ", '', '', '', '', '', '', '', '', '', '', '', 0)";
+
+		[Fact]
+		public void PruefungLoeschtDatenGeloeschterAdressenUndArtikelUndLegtKonstantenEinmalAn()
+		{
+			using (var firma = new Firma())
+			using (Form fenster = Program.Hauptfenster(firma.Daten))
+			using (var meldungen = new Meldungen())
+			{
+				firma.Sql("INSERT INTO $ADRESSEN$ (ID, Matchcode, Gelöscht) VALUES (" + Geloescht + ", 'WEG', 1) INSERT INTO $ADRESSEN$ (ID, Matchcode, Gelöscht) VALUES (" + Aktiv + ", 'DA', 0)");
+				firma.Sql(Leer("'11111111-0000-0000-0000-000000000003'") + " " + Leer("'00000000-0000-0000-0000-000000000000'"));
+				firma.Sql("INSERT INTO $ARTIKEL$ (ID, Artikelnummer, Gelöscht) VALUES (" + Geloescht + ", 'A1', 1) INSERT INTO $ARTIKEL$ (ID, Artikelnummer, Gelöscht) VALUES (" + Aktiv + ", 'A2', 0)");
+				foreach (string spalte in AdressenSpalten.Concat(ArtikelTabellen.Select(t => t + ".ArtikelID")))
+				{
+					string[] teil = spalte.Split('.');
+					firma.Sql($"INSERT INTO ${teil[0]}$ (ID, {teil[1]}) VALUES (NEWID(), {Geloescht}) INSERT INTO ${teil[0]}$ (ID, {teil[1]}) VALUES (NEWID(), {Aktiv})");
+				}
+				// Angebotspositionen ohne jedes Angebot gehen; Auftragspositionen bleiben, solange eine ihren Auftrag hat
+				firma.Sql("INSERT INTO $ANGEBOTSPOSITIONEN$ (ID, Auftrag) VALUES (NEWID(), NEWID())");
+				firma.Sql("INSERT INTO $AUFTRAGSPOSITIONEN$ (ID, Auftrag, Bestellmenge, Liefermenge) SELECT NEWID(), ID, 5, 2 FROM $AUFTRÄGE$ WHERE KundenID = " + Aktiv);
+				firma.Sql("INSERT INTO $AUFTRAGSPOSITIONEN$ (ID, Auftrag, Bestellmenge, Liefermenge) VALUES (NEWID(), NEWID(), 5, 2)");
+
+				Klicken(fenster, "ButtonCheckDatabase", 0);
+				long konstanten = firma.Anzahl("$KONSTANTEN$");
+				Klicken(fenster, "ButtonCheckDatabase", 0);
+
+				foreach (string spalte in AdressenSpalten.Concat(ArtikelTabellen.Select(t => t + ".ArtikelID")))
+				{
+					string[] teil = spalte.Split('.');
+					Assert.True(firma.Anzahl($"${teil[0]}$ WHERE {teil[1]} = {Geloescht}") == 0, spalte);
+					Assert.True(firma.Anzahl($"${teil[0]}$ WHERE {teil[1]} = {Aktiv}") == 1, spalte);
+				}
+				Assert.Equal(0, firma.Anzahl("$ADRESSEN$ WHERE ID = '11111111-0000-0000-0000-000000000003'"));
+				Assert.Equal(3, firma.Anzahl("$ADRESSEN$"));
+				Assert.Equal(0, firma.Anzahl("$ANGEBOTSPOSITIONEN$"));
+				Assert.Equal(2, firma.Anzahl("$AUFTRAGSPOSITIONEN$ WHERE Liefermenge = 2"));
+
+				Assert.Equal(20, konstanten);
+				Assert.Equal(20, firma.Anzahl("$KONSTANTEN$"));
+				Assert.Equal(7, firma.Anzahl("$KONSTANTEN$ WHERE Kennung = 'ETIKETTNR'"));
+				Assert.Equal(8, firma.Anzahl("$KONSTANTEN$ WHERE Kennung = 'PROGSCHALTER' AND Wert = '01.01.2000'"));
+				Assert.Equal("N", firma.Wert("SELECT Wert FROM $KONSTANTEN$ WHERE ID = '00000000-0000-0000-0000-000000000502'"));
+				Assert.Equal(new[] { "GALLELIN Datenpfad Lautet: C:\\GalleLin Daten", "Datenbank erfolgreich überprüft!" }, meldungen.Texte.Take(2));
+				Assert.Equal(4, meldungen.Texte.Count);
+				Assert.True(fenster.Controls.Find("ButtonCheckDatabase", true).Single().Enabled);
+			}
+		}
+
+		[Fact]
+		public void PruefungSetztBeiSelsatroLiefermengeAufBestellmenge()
+		{
+			using (var firma = new Firma())
+			using (Form fenster = Program.Hauptfenster(firma.Daten))
+			using (new Meldungen())
+			{
+				firma.Sql("INSERT INTO $KONSTANTEN$ (ID, Kennung, Wert, Nummer) VALUES (NEWID(), 'PRJSCHALTER', 'GalleLin SELSATRO', 1)");
+				foreach (string art in new[] { "ANGEBOT", "AUFTRAG", "BESTELL" })
+				{
+					string kopf = art == "ANGEBOT" ? "ANGEBOTE" : art == "AUFTRAG" ? "AUFTRÄGE" : "BESTELLUNGEN";
+					firma.Sql($"INSERT INTO ${kopf}$ (ID, KundenID) VALUES ({Aktiv}, {Aktiv}) INSERT INTO ${art}SPOSITIONEN$ (ID, Auftrag, Bestellmenge, Liefermenge) VALUES (NEWID(), {Aktiv}, 5, 0)".Replace("BESTELLSPOS", "BESTELLPOS"));
+				}
+
+				Klicken(fenster, "ButtonCheckDatabase", 0);
+
+				Assert.Equal(5.0, firma.Wert("SELECT Liefermenge FROM $ANGEBOTSPOSITIONEN$"));
+				Assert.Equal(5.0, firma.Wert("SELECT Liefermenge FROM $AUFTRAGSPOSITIONEN$"));
+				Assert.Equal(5.0, firma.Wert("SELECT Liefermenge FROM $BESTELLPOSITIONEN$"));
+			}
+		}
+	}
+}
