@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DAL.Diverses.Forms;
@@ -101,6 +102,62 @@ namespace GalleLin.Tests
 				Assert.Equal(5.0, firma.Wert("SELECT Liefermenge FROM $ANGEBOTSPOSITIONEN$"));
 				Assert.Equal(5.0, firma.Wert("SELECT Liefermenge FROM $AUFTRAGSPOSITIONEN$"));
 				Assert.Equal(5.0, firma.Wert("SELECT Liefermenge FROM $BESTELLPOSITIONEN$"));
+			}
+		}
+
+		[Fact]
+		public void DatenbankaenderungenBenennenAlteSpaltenUndTabellenUmUndLassenDasNeueSchema()
+		{
+			using (var firma = new Firma())
+			{
+				var pruefung = new CheckDatabaseControl(firma.Daten);
+				foreach (string spalte in new[] { "ADRESSEN.Art", "ADRESSEN.Gruppe", "EINKAUFSPREISE.Einkaufspreisteile", "EINKAUFSPREISE.Einstandspreisteile", "ARTIKEL.Garantierpreis", "ARTIKELZUSATZDATEN.Kalkulatinszeit" })
+					firma.Sql("ALTER TABLE $" + spalte.Replace(".", "$ ADD ") + " float");
+				firma.Sql("EXEC SP_RENAME '$ARTIKELBATCHNUMMER$', '$ARTIKELBATCHNUMMERNEU$' CREATE TABLE $ADRESSEN$_WerbeCodes (ID uniqueidentifier)");
+
+				pruefung.DATENBANKAENDERUNGENprüfen();
+				var katalog = firma.Katalog();
+				pruefung.DATENBANKAENDERUNGENprüfen();
+
+				Assert.Subset(new HashSet<string>(katalog), new HashSet<string> { "T1_ADRESSEN.Adressart", "T1_ADRESSEN.Adressgruppe", "T1_EINKAUFSPREISE.Lieferant_Einkaufspreis",
+					"T1_EINKAUFSPREISE.Lieferant_Einstandspreis", "T1_ARTIKEL.Garantiepreis", "T1_ARTIKELZUSATZDATEN.Kalkulationszeit", "T1_ARTIKELBATCHNUMMER.ArtikelID" });
+				Assert.DoesNotContain(katalog, s => s.Contains("NEU") || s.Contains("WerbeCodes") || s.EndsWith(".Art") || s.EndsWith("teile"));
+				Assert.Equal(katalog, firma.Katalog());
+			}
+		}
+
+		[Fact]
+		public void ArtikeltabellenWerdenAngelegtWoSieFehlen()
+		{
+			using (var firma = new Firma())
+			{
+				var pruefung = new CheckDatabaseControl(firma.Daten);
+				firma.Sql("DROP TABLE $ARTIKELFREMDSPRACHE$ DROP TABLE $ARTIKELSTAFFELPREIS$ INSERT INTO $ARTIKELBATCHNUMMER$ (ID) VALUES (NEWID())");
+
+				pruefung.ArtikelTabellenPruefen();
+				pruefung.AktivitätenBemerkungColumnVergroessern();
+
+				var katalog = firma.Katalog();
+				Assert.Contains("T1_ARTIKELFREMDSPRACHE.Sprache", katalog);
+				Assert.Contains("T1_ARTIKELSTAFFELPREIS.Preis10", katalog);
+				Assert.DoesNotContain("T1_ARTIKELBATCHNUMMER.Batchnummer", katalog);
+				Assert.Equal(1, firma.Anzahl("$ARTIKELBATCHNUMMER$"));
+			}
+		}
+
+		[Fact]
+		public void SkriptLoeschtLeereAdressen()
+		{
+			using (var firma = new Firma())
+			using (var meldungen = new Meldungen())
+			{
+				firma.Sql(Leer(Geloescht) + " " + Leer("'00000000-0000-0000-0000-000000000000'"));
+				firma.Sql("INSERT INTO $ADRESSEN$ (ID, Zuname) VALUES (" + Aktiv + ", 'Meier')");
+
+				new CheckDatabaseControl(firma.Daten).SqlScriptsAusfuehren();
+
+				Assert.Equal(new[] { "00000000-0000-0000-0000-000000000000", Aktiv.Trim('\'') }, firma.Liste("SELECT ID FROM $ADRESSEN$ ORDER BY ID"));
+				Assert.Equal(new[] { "CommanText", "Leere Adressen erfolgreich gelöscht!" }, meldungen.Texte);
 			}
 		}
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -28,6 +29,19 @@ namespace GalleLin.Tests
 		public void Sql(string sql) => Daten.Database.ServerConnection.ExecuteSQLQuery(Daten.Tabellennamen.ReplaceTablenames(sql));
 
 		public object Wert(string sql) => Daten.Database.ServerConnection.ExecuteScalar(Daten.Tabellennamen.ReplaceTablenames(sql));
+
+		/// <summary>Die Zeilen der Abfrage, ihre Felder durch Punkte getrennt.</summary>
+		public List<string> Liste(string sql)
+		{
+			var liste = new List<string>();
+			using (IDataReader leser = Daten.Database.ServerConnection.ExecuteSQLReaderQuery(Daten.Tabellennamen.ReplaceTablenames(sql)))
+				while (leser.Read())
+					liste.Add(string.Join(".", Enumerable.Range(0, leser.FieldCount).Select(i => Convert.ToString(leser.GetValue(i)))));
+			return liste;
+		}
+
+		/// <summary>Alle Tabellen mit ihren Spalten als "TABELLE.Spalte".</summary>
+		public List<string> Katalog() => Liste("SELECT o.name, c.name FROM sysobjects o, syscolumns c WHERE c.id = o.id ORDER BY o.name, c.name");
 
 		public long Anzahl(string tabelleUndBedingung) => Convert.ToInt64(Wert("SELECT count(*) FROM " + tabelleUndBedingung));
 

@@ -125,7 +125,8 @@ namespace SqlServerStandIn
 
 		private bool Ist(string wort) => i < t.Count && string.Equals(t[i], wort, StringComparison.OrdinalIgnoreCase);
 
-		private static bool IstAnfang(string token) => Anfang.Contains(token.ToUpperInvariant());
+		// ALTER COLUMN inside ALTER TABLE starts no statement
+		private bool IstAnfang() => Anfang.Contains(t[i].ToUpperInvariant()) && !(Ist("ALTER") && i + 1 < t.Count && t[i + 1].ToUpperInvariant() == "COLUMN");
 
 		private void Anweisung(bool ausfuehren)
 		{
@@ -158,8 +159,7 @@ namespace SqlServerStandIn
 			{
 				if (t[i] == "(") tiefe++;
 				else if (t[i] == ")") tiefe--;
-				else if (tiefe == 0 && (IstAnfang(t[i]) || (bedingung && Ist("SELECT")))
-					&& !(Ist("ALTER") && string.Equals(t[start], "ALTER", StringComparison.OrdinalIgnoreCase)))
+				else if (tiefe == 0 && (IstAnfang() || (bedingung && Ist("SELECT"))))
 					break;
 				i++;
 			}

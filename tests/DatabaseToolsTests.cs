@@ -1,0 +1,120 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace GalleLin.Tests
+{
+	public class DatabaseToolsTests
+	{
+		private const string Leer = "'00000000-0000-0000-0000-000000000000'";
+		private static readonly string[] Belege = { "BELEGE_AB", "BELEGE_AN", "BELEGE_BE", "BELEGE_LI", "BELEGE_RE" };
+
+		private static Form Tools(Firma firma, int progschalter)
+		{
+			firma.Sql($"INSERT INTO $KONSTANTEN$ (ID, Kennung, Wert, Nummer) VALUES (NEWID(), 'PROGSCHALTER', '05.05.2020', {progschalter})");
+			Form fenster = Program.Hauptfenster(firma.Daten);
+			fenster.Controls.OfType<TabControl>().Single().SelectedIndex = 1;
+			fenster.Show();
+			return fenster;
+		}
+
+		private static void Klicken(Form fenster, string knopf) => ((Button)fenster.Controls.Find(knopf, true).Single()).PerformClick();
+
+		private static void Datiert(Firma firma, string tabelle, string spalte)
+		{
+			firma.Sql($"INSERT INTO ${tabelle}$ (ID, {spalte}) VALUES (NEWID(), '2019-06-30') INSERT INTO ${tabelle}$ (ID, {spalte}) VALUES (NEWID(), '2021-01-01')");
+		}
+
+		[Fact]
+		public void BelegeAelterAlsDasLoeschdatumWerdenNachJaGeloescht()
+		{
+			using (var firma = new Firma())
+			using (Form fenster = Tools(firma, 15))
+			using (var meldungen = new Meldungen(DialogResult.Yes))
+			{
+				foreach (string tabelle in Belege)
+					Datiert(firma, tabelle, "Belegdatum");
+
+				Klicken(fenster, "ButtonBelegeLoeschen");
+
+				foreach (string tabelle in Belege)
+					Assert.Equal((1L, 1L), (firma.Anzahl($"${tabelle}$"), firma.Anzahl($"${tabelle}$ WHERE Belegdatum = '2021-01-01'")));
+				Assert.Equal("05.05.2020", fenster.Controls.Find("LabelAnzeigeBelegeLoeschdatum", true).Single().Text);
+				Assert.Equal(new[] { "Eingetragenes Löschdatum in PROGSCHALTER 15\n\n05.05.2020\n\ndurchführen JA/NEIN", "Programm beendet" }, meldungen.Texte);
+			}
+		}
+
+		[Fact]
+		public void NeinLoeschtNichts()
+		{
+			using (var firma = new Firma())
+			using (Form fenster = Tools(firma, 15))
+			using (var meldungen = new Meldungen(DialogResult.No))
+			{
+				foreach (string tabelle in Belege)
+					Datiert(firma, tabelle, "Belegdatum");
+
+				Klicken(fenster, "ButtonBelegeLoeschen");
+
+				Assert.All(Belege, tabelle => Assert.Equal(2, firma.Anzahl($"${tabelle}$")));
+				Assert.Single(meldungen.Texte);
+			}
+		}
+
+		[Theory]
+		[InlineData("ButtonAdressAktivitaetenPerTerminLoeschen", 10, "AKTIVITAETEN", "Termin", null)]
+		[InlineData("ButtonEinkaufskonditionenLoeschen", 50, "EINKAUFSKONDITIONEN", "GültigBis", "LieferantID")]
+		[InlineData("ButtonKundeninfoLoeschen", 110, "KUNDENINFO", "Rechnungsdatum", null)]
+		[InlineData("ButtonLagerbewegungenLoeschen", 120, "LAGERBEWEGUNGEN", "Datum", null)]
+		[InlineData("ButtonProvisionsabrechnungenLoeschen", 160, "PROVISIONEN", "Rechnungsdatum", "VertreterID")]
+		[InlineData("ButtonVerkaufskonditionenLoeschen", 220, "VERKAUFSKONDITIONEN", "GültigBis", null)]
+		[InlineData("ButtonVertreterprovisionenLoeschen", 222, "VERTRETERPROVISIONEN", "GültigBis", null)]
+		public void KnopfLoeschtZeilenAelterAlsSeinLoeschdatum(string knopf, int progschalter, string tabelle, string datum, string leereID)
+		{
+			using (var firma = new Firma())
+			using (Form fenster = Tools(firma, progschalter))
+			using (var meldungen = new Meldungen(DialogResult.Yes))
+			{
+				Datiert(firma, tabelle, datum);
+				if (leereID != null)
+					firma.Sql($"INSERT INTO ${tabelle}$ (ID, {datum}, {leereID}) VALUES (NEWID(), '2022-01-01', {Leer})");
+
+				Klicken(fenster, knopf);
+
+				Assert.Equal(1, firma.Anzahl($"${tabelle}$"));
+				Assert.Equal(1, firma.Anzahl($"${tabelle}$ WHERE {datum} = '2021-01-01'"));
+				Assert.Contains("PROGSCHALTER " + progschalter + "\n\n05.05.2020", meldungen.Texte[0]);
+				Assert.Equal("Programm beendet", meldungen.Texte[1]);
+			}
+		}
+
+		[Fact]
+		public void DatenbankfehlerWirdGemeldet()
+		{
+			using (var firma = new Firma())
+			using (Form fenster = Tools(firma, 110))
+			using (var meldungen = new Meldungen(DialogResult.Yes))
+			{
+				firma.Sql("DROP TABLE $KUNDENINFO$");
+
+				Klicken(fenster, "ButtonKundeninfoLoeschen");
+
+				Assert.Equal(new[] { "Fehler beim Kundeninfo löschen", "Programm beendet" }, meldungen.Texte.Skip(1));
+			}
+		}
+
+		[Fact]
+		public void TestFuerNeugierigeZeigtBeschreibungUndUhrzeit()
+		{
+			using (var firma = new Firma())
+			using (Form fenster = Tools(firma, 10))
+			using (var meldungen = new Meldungen())
+			{
+				Klicken(fenster, "ButtonTestFuerNeugierige");
+
+				Assert.Equal("Beschreibung", meldungen.Texte[0]);
+				Assert.StartsWith("Datum und Uhrzeit des Computers \n", meldungen.Texte[1]);
+			}
+		}
+	}
+}
