@@ -19,5 +19,17 @@ namespace GalleLin.Tests
 				Assert.Equal(Shortcut.F8, excel.Shortcut);
 			}
 		}
+
+		[Fact]
+		public void StartAufBestehenderDatenbankLegtKeineTabellenNeuAn()
+		{
+			using (var firma = new Firma())
+			{
+				firma.Sql("INSERT INTO $KONSTANTEN$ (ID, Kennung) VALUES (NEWID(), 'DA')");
+				var wieder = Program.Oeffnen("SqlServerStandIn", "Data Source=" + firma.Datei, "T1_");
+				Assert.Equal(1L, wieder.Database.ServerConnection.ExecuteScalar("SELECT count(*) FROM T1_KONSTANTEN"));
+				wieder.Database.ServerConnection.Dispose();
+			}
+		}
 	}
 }
