@@ -27,13 +27,6 @@ namespace GalleLin.Tests
 			"BESTELLVORSCHLAG", "LAGERMENGEN", "EINKAUFSKONDITIONEN", "VERKAUFSKONDITIONEN", "STÜCKLÄNGEN",
 		};
 
-		private static void Klicken(Form fenster, string knopf, int karte)
-		{
-			fenster.Controls.OfType<TabControl>().Single().SelectedIndex = karte;
-			fenster.Show();
-			((Button)fenster.Controls.Find(knopf, true).Single()).PerformClick();
-		}
-
 		private static string Leer(string id) =>
 			"INSERT INTO $ADRESSEN$ (ID, Matchcode, Titel, Anrede, Zuname, Vorname, Strasse, Land, PLZ, Ort, Name2, Name3, Gelöscht) VALUES (" + id + ", '', '', '', '', '', '', '', '', '', '', '', 0)";
 
@@ -57,9 +50,9 @@ namespace GalleLin.Tests
 				firma.Sql("INSERT INTO $AUFTRAGSPOSITIONEN$ (ID, Auftrag, Bestellmenge, Liefermenge) SELECT NEWID(), ID, 5, 2 FROM $AUFTRÄGE$ WHERE KundenID = " + Aktiv);
 				firma.Sql("INSERT INTO $AUFTRAGSPOSITIONEN$ (ID, Auftrag, Bestellmenge, Liefermenge) VALUES (NEWID(), NEWID(), 5, 2)");
 
-				Klicken(fenster, "ButtonCheckDatabase", 0);
+				Fenster.Klicken(fenster, 0, "ButtonCheckDatabase");
 				long konstanten = firma.Anzahl("$KONSTANTEN$");
-				Klicken(fenster, "ButtonCheckDatabase", 0);
+				Fenster.Klicken(fenster, 0, "ButtonCheckDatabase");
 
 				foreach (string spalte in AdressenSpalten.Concat(ArtikelTabellen.Select(t => t + ".ArtikelID")))
 				{
@@ -91,13 +84,10 @@ namespace GalleLin.Tests
 			using (new Meldungen())
 			{
 				firma.Sql("INSERT INTO $KONSTANTEN$ (ID, Kennung, Wert, Nummer) VALUES (NEWID(), 'PRJSCHALTER', 'GalleLin SELSATRO', 1)");
-				foreach (string art in new[] { "ANGEBOT", "AUFTRAG", "BESTELL" })
-				{
-					string kopf = art == "ANGEBOT" ? "ANGEBOTE" : art == "AUFTRAG" ? "AUFTRÄGE" : "BESTELLUNGEN";
-					firma.Sql($"INSERT INTO ${kopf}$ (ID, KundenID) VALUES ({Aktiv}, {Aktiv}) INSERT INTO ${art}SPOSITIONEN$ (ID, Auftrag, Bestellmenge, Liefermenge) VALUES (NEWID(), {Aktiv}, 5, 0)".Replace("BESTELLSPOS", "BESTELLPOS"));
-				}
+				foreach (var (kopf, positionen) in new[] { ("ANGEBOTE", "ANGEBOTSPOSITIONEN"), ("AUFTRÄGE", "AUFTRAGSPOSITIONEN"), ("BESTELLUNGEN", "BESTELLPOSITIONEN") })
+					firma.Sql($"INSERT INTO ${kopf}$ (ID, KundenID) VALUES ({Aktiv}, {Aktiv}) INSERT INTO ${positionen}$ (ID, Auftrag, Bestellmenge, Liefermenge) VALUES (NEWID(), {Aktiv}, 5, 0)");
 
-				Klicken(fenster, "ButtonCheckDatabase", 0);
+				Fenster.Klicken(fenster, 0, "ButtonCheckDatabase");
 
 				Assert.Equal(5.0, firma.Wert("SELECT Liefermenge FROM $ANGEBOTSPOSITIONEN$"));
 				Assert.Equal(5.0, firma.Wert("SELECT Liefermenge FROM $AUFTRAGSPOSITIONEN$"));

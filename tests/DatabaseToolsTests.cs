@@ -12,13 +12,8 @@ namespace GalleLin.Tests
 		private static Form Tools(Firma firma, int progschalter)
 		{
 			firma.Sql($"INSERT INTO $KONSTANTEN$ (ID, Kennung, Wert, Nummer) VALUES (NEWID(), 'PROGSCHALTER', '05.05.2020', {progschalter})");
-			Form fenster = Program.Hauptfenster(firma.Daten);
-			fenster.Controls.OfType<TabControl>().Single().SelectedIndex = 1;
-			fenster.Show();
-			return fenster;
+			return Program.Hauptfenster(firma.Daten);
 		}
-
-		private static void Klicken(Form fenster, string knopf) => ((Button)fenster.Controls.Find(knopf, true).Single()).PerformClick();
 
 		private static void Datiert(Firma firma, string tabelle, string spalte)
 		{
@@ -35,7 +30,7 @@ namespace GalleLin.Tests
 				foreach (string tabelle in Belege)
 					Datiert(firma, tabelle, "Belegdatum");
 
-				Klicken(fenster, "ButtonBelegeLoeschen");
+				Fenster.Klicken(fenster, 1, "ButtonBelegeLoeschen");
 
 				foreach (string tabelle in Belege)
 					Assert.Equal((1L, 1L), (firma.Anzahl($"${tabelle}$"), firma.Anzahl($"${tabelle}$ WHERE Belegdatum = '2021-01-01'")));
@@ -54,7 +49,7 @@ namespace GalleLin.Tests
 				foreach (string tabelle in Belege)
 					Datiert(firma, tabelle, "Belegdatum");
 
-				Klicken(fenster, "ButtonBelegeLoeschen");
+				Fenster.Klicken(fenster, 1, "ButtonBelegeLoeschen");
 
 				Assert.All(Belege, tabelle => Assert.Equal(2, firma.Anzahl($"${tabelle}$")));
 				Assert.Single(meldungen.Texte);
@@ -79,7 +74,7 @@ namespace GalleLin.Tests
 				if (leereID != null)
 					firma.Sql($"INSERT INTO ${tabelle}$ (ID, {datum}, {leereID}) VALUES (NEWID(), '2022-01-01', {Leer})");
 
-				Klicken(fenster, knopf);
+				Fenster.Klicken(fenster, 1, knopf);
 
 				Assert.Equal(1, firma.Anzahl($"${tabelle}$"));
 				Assert.Equal(1, firma.Anzahl($"${tabelle}$ WHERE {datum} = '2021-01-01'"));
@@ -97,7 +92,7 @@ namespace GalleLin.Tests
 			{
 				firma.Sql("DROP TABLE $KUNDENINFO$");
 
-				Klicken(fenster, "ButtonKundeninfoLoeschen");
+				Fenster.Klicken(fenster, 1, "ButtonKundeninfoLoeschen");
 
 				Assert.Equal(new[] { "Fehler beim Kundeninfo löschen", "Programm beendet" }, meldungen.Texte.Skip(1));
 			}
@@ -110,7 +105,7 @@ namespace GalleLin.Tests
 			using (Form fenster = Tools(firma, 10))
 			using (var meldungen = new Meldungen())
 			{
-				Klicken(fenster, "ButtonTestFuerNeugierige");
+				Fenster.Klicken(fenster, 1, "ButtonTestFuerNeugierige");
 
 				Assert.Equal("Beschreibung", meldungen.Texte[0]);
 				Assert.StartsWith("Datum und Uhrzeit des Computers \n", meldungen.Texte[1]);

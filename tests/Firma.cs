@@ -52,6 +52,17 @@ namespace GalleLin.Tests
 		}
 	}
 
+	public static class Fenster
+	{
+		/// <summary>Zeigt das Hauptfenster mit dieser Registerkarte und klickt den Knopf.</summary>
+		public static void Klicken(Form fenster, int karte, string knopf)
+		{
+			fenster.Controls.OfType<TabControl>().Single().SelectedIndex = karte;
+			fenster.Show();
+			((Button)fenster.Controls.Find(knopf, true).Single()).PerformClick();
+		}
+	}
+
 	/// <summary>
 	/// Beantwortet Meldungsfenster, indem ein Timer ihren Knopf klickt, und hält ihre Texte fest.
 	/// </summary>
