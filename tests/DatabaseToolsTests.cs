@@ -11,13 +11,15 @@ namespace GalleLin.Tests
 
 		private static Form Tools(Firma firma, int progschalter)
 		{
-			firma.Sql($"INSERT INTO $KONSTANTEN$ (ID, Kennung, Wert, Nummer) VALUES (NEWID(), 'PROGSCHALTER', '05.05.2020', {progschalter})");
+			firma.Sql($"INSERT INTO $KONSTANTEN$ (ID, Kennung, Wert, Nummer) VALUES (NEWID(), 'PROGSCHALTER', '12.05.2020', {progschalter})");
 			return Program.Hauptfenster(firma.Daten);
 		}
 
+		// vor, an und nach dem Löschdatum 12.05.2020, gespeichert wie ein DateTime-Parameter
 		private static void Datiert(Firma firma, string tabelle, string spalte)
 		{
-			firma.Sql($"INSERT INTO ${tabelle}$ (ID, {spalte}) VALUES (NEWID(), '2019-06-30') INSERT INTO ${tabelle}$ (ID, {spalte}) VALUES (NEWID(), '2021-01-01')");
+			foreach (string datum in new[] { "2020-03-01", "2020-05-12", "2020-08-01" })
+				firma.Sql($"INSERT INTO ${tabelle}$ (ID, {spalte}) VALUES (NEWID(), '{datum} 00:00:00')");
 		}
 
 		[Fact]
@@ -33,9 +35,9 @@ namespace GalleLin.Tests
 				Fenster.Klicken(fenster, 1, "ButtonBelegeLoeschen");
 
 				foreach (string tabelle in Belege)
-					Assert.Equal((1L, 1L), (firma.Anzahl($"${tabelle}$"), firma.Anzahl($"${tabelle}$ WHERE Belegdatum = '2021-01-01'")));
-				Assert.Equal("05.05.2020", fenster.Controls.Find("LabelAnzeigeBelegeLoeschdatum", true).Single().Text);
-				Assert.Equal(new[] { "Eingetragenes Löschdatum in PROGSCHALTER 15\n\n05.05.2020\n\ndurchführen JA/NEIN", "Programm beendet" }, meldungen.Texte);
+					Assert.Equal(new[] { "12.05.2020 00:00:00", "01.08.2020 00:00:00" }, firma.Liste($"SELECT Belegdatum FROM ${tabelle}$ ORDER BY Belegdatum"));
+				Assert.Equal("12.05.2020", fenster.Controls.Find("LabelAnzeigeBelegeLoeschdatum", true).Single().Text);
+				Assert.Equal(new[] { "Eingetragenes Löschdatum in PROGSCHALTER 15\n\n12.05.2020\n\ndurchführen JA/NEIN", "Programm beendet" }, meldungen.Texte);
 			}
 		}
 
@@ -51,7 +53,7 @@ namespace GalleLin.Tests
 
 				Fenster.Klicken(fenster, 1, "ButtonBelegeLoeschen");
 
-				Assert.All(Belege, tabelle => Assert.Equal(2, firma.Anzahl($"${tabelle}$")));
+				Assert.All(Belege, tabelle => Assert.Equal(3, firma.Anzahl($"${tabelle}$")));
 				Assert.Single(meldungen.Texte);
 			}
 		}
@@ -76,9 +78,9 @@ namespace GalleLin.Tests
 
 				Fenster.Klicken(fenster, 1, knopf);
 
-				Assert.Equal(1, firma.Anzahl($"${tabelle}$"));
-				Assert.Equal(1, firma.Anzahl($"${tabelle}$ WHERE {datum} = '2021-01-01'"));
-				Assert.Contains("PROGSCHALTER " + progschalter + "\n\n05.05.2020", meldungen.Texte[0]);
+				Assert.Equal(2, firma.Anzahl($"${tabelle}$"));
+				Assert.Equal(0, firma.Anzahl($"${tabelle}$ WHERE {datum} < '2020-05-12'"));
+				Assert.Contains("PROGSCHALTER " + progschalter + "\n\n12.05.2020", meldungen.Texte[0]);
 				Assert.Equal("Programm beendet", meldungen.Texte[1]);
 			}
 		}

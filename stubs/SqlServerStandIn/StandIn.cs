@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -108,6 +109,9 @@ namespace SqlServerStandIn
 				if (s == "") continue;
 				if (s.StartsWith("N'")) s = s.Substring(1);
 				s = Regex.Replace(s, @"^'\{([0-9a-fA-F-]{36})\}'$", g => "'" + g.Groups[1].Value.ToLowerInvariant() + "'");
+				// a date 'yyyy-dd-mm hh:mm:ss.mmm' as SQL Server reads it under DATEFORMAT dmy, in the form DateTime parameters are stored in
+				s = Regex.Replace(s, @"^'(\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3})'$", g => "'" + DateTime.ParseExact(g.Groups[1].Value, "yyyy-dd-MM HH:mm:ss.fff", CultureInfo.InvariantCulture)
+					.ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture) + "'");
 				if (s.StartsWith("[")) s = Regex.IsMatch(s, @"^\[\w+\]$") ? s.Trim('[', ']') : "\"" + s.Trim('[', ']') + "\"";
 				tokens.Add(s);
 			}
