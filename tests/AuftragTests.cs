@@ -54,13 +54,16 @@ namespace GalleLin.Tests
 		{
 			using (Firma firma = MitAuftraegen())
 			{
-				firma.Sql("INSERT INTO $RECHNUNGSJOURNAL$ (ID, Rechnungsnummer, Zahlung) VALUES (NEWID(), 100, 0) INSERT INTO $RECHNUNGSJOURNAL$ (ID, Rechnungsnummer, Zahlung) VALUES (NEWID(), 101, 0)");
+				foreach (int rechnung in new[] { 100, 101, 102 })
+					firma.Sql($"INSERT INTO $RECHNUNGSJOURNAL$ (ID, Rechnungsnummer, Zahlung) VALUES (NEWID(), {rechnung}, 0)");
+				firma.Sql($"INSERT INTO $OFFENEPOSTEN$ (ID, KundenID, Beleg_Nummer, Betrag, Zahlung) VALUES (NEWID(), {Kunde}, 102, 100, 0)"); // unbezahlt
 
 				new CheckDatabaseControl(firma.Daten).KorrekturRechnungsJournal_OP();
 
 				Assert.Equal(50.0, firma.Wert("SELECT Zahlung FROM $RECHNUNGSJOURNAL$ WHERE Rechnungsnummer = 100"));
 				Assert.Equal(new DateTime(2024, 2, 2), Datum(firma, "SELECT BezahltAm FROM $RECHNUNGSJOURNAL$ WHERE Rechnungsnummer = 100"));
 				Assert.Equal(100.0, firma.Wert("SELECT Zahlung FROM $RECHNUNGSJOURNAL$ WHERE Rechnungsnummer = 101"));
+				Assert.Equal(1, firma.Anzahl("$RECHNUNGSJOURNAL$ WHERE Rechnungsnummer = 102 AND BezahltAm IS NULL"));
 			}
 		}
 

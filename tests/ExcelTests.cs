@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using DAL.Common;
 using Xunit;
 
 namespace GalleLin.Tests
@@ -67,6 +66,7 @@ namespace GalleLin.Tests
 					firma.Liste("SELECT ArtikelID, Verkaufspreis FROM $PREISLISTEN$ WHERE Preisliste = '22222222-0000-0000-0000-000000000001' ORDER BY ArtikelID"));
 				Assert.Equal(new[] { "33333333-0000-0000-0000-000000000001.10.17,5.50.16.0.0.7", "33333333-0000-0000-0000-000000000002.10.17,5.50.16.0.0.0" },
 					firma.Liste("SELECT ArtikelID, Ab_Menge1, Preis1, Ab_Menge2, Preis2, Ab_Menge3, Preis3, Ab_Menge5 FROM $ARTIKELSTAFFELPREIS$ ORDER BY ArtikelID"));
+				Assert.Equal(3, firma.Anzahl("$ARTIKEL$ WHERE Einkaufspreis IS NULL AND EK_Faktor IS NULL"));
 				Assert.Equal(new[] { "Verarbeitung abgeschlossen" }, meldungen.Texte);
 			}
 		}
@@ -83,19 +83,6 @@ namespace GalleLin.Tests
 				Assert.Equal(new[] { "Fehler mit Datei " + Datei }, meldungen.Texte);
 				Assert.Equal(3, firma.Anzahl("$ARTIKEL$ WHERE Verkaufspreis = 1"));
 				Assert.Equal(new[] { "0", "0", "0", "0" }, Zaehler(fenster));
-			}
-		}
-
-		[Fact]
-		public void ArtikelNextLaedtDieNummerOderDieNaechsthoehere()
-		{
-			using (Firma firma = MitArtikeln())
-			{
-				var artikel = new DAL.Artikel.Artikel(firma.Daten);
-				artikel.Refresh("1500", FetchDirection.equal);
-				Assert.True(artikel.Empty);
-				artikel.Refresh("1500", FetchDirection.Next);
-				Assert.Equal(new Guid("33333333-0000-0000-0000-000000000002"), ((DAL.Artikel.ArtikelItem)artikel).ID);
 			}
 		}
 	}

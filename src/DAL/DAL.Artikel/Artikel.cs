@@ -66,12 +66,8 @@ namespace DAL.Artikel
 
 		public void Update()
 		{
-			firmenStammdaten.Ausfuehren("UPDATE $ARTIKEL$ SET Artikelcode = @Artikelcode, Bezeichnung = @Bezeichnung, Teilenummer = @Teilenummer, Lagerplatz = @Lagerplatz, "
-				+ "Verkaufspreis = @Verkaufspreis, Einstandspreis = @Einstandspreis, Einkaufspreis = @Einkaufspreis, EK_Faktor = @EK_Faktor WHERE ID = @ID",
-				new SqlParameter("@Artikelcode", artikel.ArtikelCode), new SqlParameter("@Bezeichnung", artikel.Bezeichnung),
-				new SqlParameter("@Teilenummer", artikel.Teilenummer), new SqlParameter("@Lagerplatz", artikel.Lagerplatz),
-				new SqlParameter("@Verkaufspreis", artikel.Verkaufspreis), new SqlParameter("@Einstandspreis", artikel.Einstandspreis),
-				new SqlParameter("@Einkaufspreis", artikel.Einkaufspreis), new SqlParameter("@EK_Faktor", artikel.EK_Faktor), new SqlParameter("@ID", artikel.ID));
+			firmenStammdaten.Ausfuehren("UPDATE $ARTIKEL$ SET Verkaufspreis = @Verkaufspreis, Einstandspreis = @Einstandspreis WHERE ID = @ID",
+				new SqlParameter("@Verkaufspreis", artikel.Verkaufspreis), new SqlParameter("@Einstandspreis", artikel.Einstandspreis), new SqlParameter("@ID", artikel.ID));
 
 			foreach (PreislisteItem eintrag in Preislisten)
 			{

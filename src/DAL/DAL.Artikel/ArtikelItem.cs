@@ -24,14 +24,14 @@ namespace DAL.Artikel
 		}
 
 		public Guid ID { get; }
-		public string ArtikelCode { get; set; }
-		public string Bezeichnung { get; set; }
-		public string Teilenummer { get; set; }
-		public string Lagerplatz { get; set; }
+		public string ArtikelCode { get; }
+		public string Bezeichnung { get; }
+		public string Teilenummer { get; }
+		public string Lagerplatz { get; }
 		public double Verkaufspreis { get; set; }
 		public double Einstandspreis { get; set; }
-		public double Einkaufspreis { get; set; }
-		public double EK_Faktor { get; set; }
+		public double Einkaufspreis { get; }
+		public double EK_Faktor { get; }
 		public KonstantenItemView Lager { get; }
 		public KonstantenItemView Warengruppe { get; }
 		public KonstantenItemView Wareneinkaufskonto { get; }

@@ -62,11 +62,7 @@ namespace DAL.Auftrag
 
 		public void Update()
 		{
-			firmenStammdaten.Ausfuehren("UPDATE $" + kopfzeilen + "$ SET Rechnungsnummer = @Rechnungsnummer, Rechnungsdatum = @Rechnungsdatum, ValutadatumJN = @ValutadatumJN, "
-				+ "Valutadatum = @Valutadatum, Zahlungsbedingung = @Zahlungsbedingung, Auftragsart = @Auftragsart, Auftragswert = @Auftragswert WHERE ID = @ID",
-				new SqlParameter("@Rechnungsnummer", kopfzeile.Rechnungsnummer), new SqlParameter("@Rechnungsdatum", kopfzeile.Rechnungsdatum),
-				new SqlParameter("@ValutadatumJN", kopfzeile.ValutadatumJN), new SqlParameter("@Valutadatum", kopfzeile.Valutadatum),
-				new SqlParameter("@Zahlungsbedingung", kopfzeile.Zahlungsbedingung?.ID), new SqlParameter("@Auftragsart", kopfzeile.Auftragsart?.ID),
+			firmenStammdaten.Ausfuehren("UPDATE $" + kopfzeilen + "$ SET Auftragswert = @Auftragswert WHERE ID = @ID",
 				new SqlParameter("@Auftragswert", kopfzeile.Auftragswert), new SqlParameter("@ID", kopfzeile.ID));
 		}
 	}

@@ -20,12 +20,12 @@ namespace DAL.Auftrag
 		}
 
 		internal Guid ID { get; }
-		public int Rechnungsnummer { get; set; }
-		public DateTime Rechnungsdatum { get; set; }
-		public bool ValutadatumJN { get; set; }
-		public DateTime Valutadatum { get; set; }
-		public KonstantenItemView Zahlungsbedingung { get; set; }
-		public KonstantenItemView Auftragsart { get; set; }
+		public int Rechnungsnummer { get; }
+		public DateTime Rechnungsdatum { get; }
+		public bool ValutadatumJN { get; }
+		public DateTime Valutadatum { get; }
+		public KonstantenItemView Zahlungsbedingung { get; }
+		public KonstantenItemView Auftragsart { get; }
 		public double Auftragswert { get; set; }
 	}
 

@@ -10,15 +10,11 @@ namespace DAL.Konstante
 		internal KonstantenItemView(DataRow row)
 		{
 			ID = (Guid)row["ID"];
-			Kennung = FirmenDaten.Wert<string>(row["Kennung"]);
-			Bezeichnung = FirmenDaten.Wert<string>(row["Bezeichnung"]);
 			Wert = FirmenDaten.Wert<string>(row["Wert"]);
 			Nummer = FirmenDaten.Wert<int>(row["Nummer"]);
 		}
 
 		public Guid ID { get; }
-		public string Kennung { get; }
-		public string Bezeichnung { get; }
 		public string Wert { get; }
 		public int Nummer { get; }
 	}

@@ -6,6 +6,7 @@ namespace DBAL.SQL.Client
 {
 	/// <summary>
 	/// Ein SQL-Befehl mit Parametern; jede Ausführung legt einen Befehl auf <see cref="Connection"/> an.
+	/// Ein Datum DateTime.MinValue (so liest die Datenschicht NULL) geht als NULL hinaus.
 	/// </summary>
 	public class SqlCommand
 	{
@@ -27,7 +28,7 @@ namespace DBAL.SQL.Client
 			{
 				IDbDataParameter parameter = cmd.CreateParameter();
 				parameter.ParameterName = p.ParameterName;
-				parameter.Value = p.Value ?? DBNull.Value;
+				parameter.Value = p.Value == null || p.Value.Equals(DateTime.MinValue) ? DBNull.Value : p.Value;
 				cmd.Parameters.Add(parameter);
 			}
 			return cmd;

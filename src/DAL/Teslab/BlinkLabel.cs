@@ -4,27 +4,32 @@ using System.Windows.Forms;
 namespace Teslab.BlinkLabel
 {
 	/// <summary>
-	/// Ein Label, dessen Schrift blinkt: solange Blinken gesetzt und es sichtbar ist, wechselt sie zwischen ForeColor und BlinkFarbe.
+	/// Ein Label, dessen Schrift blinkt: solange Blinken gesetzt und es sichtbar ist, wird sie alle 500 ms abwechselnd
+	/// in BlinkFarbe gezeigt und nicht gezeigt.
 	/// </summary>
 	public class BlinkLabel : Label
 	{
 		private readonly Timer timer = new Timer { Interval = 500 };
-		private Color farbe;
+		private bool verborgen;
 
 		public BlinkLabel()
 		{
-			farbe = base.ForeColor;
-			timer.Tick += (sender, e) => base.ForeColor = Blinken && Visible && base.ForeColor == farbe ? BlinkFarbe : farbe;
+			timer.Tick += (sender, e) =>
+			{
+				verborgen = Blinken && Visible && !verborgen;
+				Invalidate();
+			};
 			timer.Start();
 		}
 
 		public bool Blinken { get; set; }
 		public Color BlinkFarbe { get; set; }
 
-		public override Color ForeColor
+		// auch in einem Fenster, das ein Meldungsfenster sperrt, in der Farbe, nicht grau
+		protected override void OnPaint(PaintEventArgs e)
 		{
-			get => farbe;
-			set => base.ForeColor = farbe = value;
+			if (!verborgen)
+				TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Blinken ? BlinkFarbe : ForeColor, TextFormatFlags.WordBreak);
 		}
 
 		protected override void Dispose(bool disposing)
