@@ -27,6 +27,16 @@ namespace GalleLin.Tests
 			"BESTELLVORSCHLAG", "LAGERMENGEN", "EINKAUFSKONDITIONEN", "VERKAUFSKONDITIONEN", "STÜCKLÄNGEN",
 		};
 
+		private static readonly (string Positionen, string Kopf, string Spalte)[] PositionenMitKopf =
+		{
+			("ANGEBOTSPOSITIONEN", "ANGEBOTE", "Auftrag"), ("ARCHIVANGEBOTSPOSITIONEN", "ARCHIVANGEBOTE", "Auftrag"), ("AUFTRAGSPOSITIONEN", "AUFTRÄGE", "Auftrag"),
+			("ARCHIVAUFTRAGSPOSITIONEN", "ARCHIVAUFTRÄGE", "Auftrag"), ("BESTELLPOSITIONEN", "BESTELLUNGEN", "Auftrag"), ("MATERIALPOSITIONEN", "MATERIAL", "Auftrag"),
+			("BELEGE_AB_POSITIONEN", "BELEGE_AB", "BelegID"), ("BELEGE_AN_POSITIONEN", "BELEGE_AN", "BelegID"), ("BELEGE_BE_POSITIONEN", "BELEGE_BE", "BelegID"),
+			("BELEGE_LI_POSITIONEN", "BELEGE_LI", "BelegID"), ("BELEGE_RE_POSITIONEN", "BELEGE_RE", "BelegID"),
+		};
+
+		private static string Kopf(string positionen) => $"'22222222-0000-0000-0000-{Array.FindIndex(PositionenMitKopf, p => p.Positionen == positionen):D12}'";
+
 		private static string Leer(string id) =>
 			"INSERT INTO $ADRESSEN$ (ID, Matchcode, Titel, Anrede, Zuname, Vorname, Strasse, Land, PLZ, Ort, Name2, Name3, Gelöscht) VALUES (" + id + ", '', '', '', '', '', '', '', '', '', '', '', 0)";
 
@@ -45,10 +55,10 @@ namespace GalleLin.Tests
 					string[] teil = spalte.Split('.');
 					firma.Sql($"INSERT INTO ${teil[0]}$ (ID, {teil[1]}) VALUES (NEWID(), {Geloescht}) INSERT INTO ${teil[0]}$ (ID, {teil[1]}) VALUES (NEWID(), {Aktiv})");
 				}
-				// Angebotspositionen ohne jedes Angebot gehen; Auftragspositionen bleiben, solange eine ihren Auftrag hat
-				firma.Sql("INSERT INTO $ANGEBOTSPOSITIONEN$ (ID, Auftrag) VALUES (NEWID(), NEWID())");
-				firma.Sql("INSERT INTO $AUFTRAGSPOSITIONEN$ (ID, Auftrag, Bestellmenge, Liefermenge) SELECT NEWID(), ID, 5, 2 FROM $AUFTRÄGE$ WHERE KundenID = " + Aktiv);
-				firma.Sql("INSERT INTO $AUFTRAGSPOSITIONEN$ (ID, Auftrag, Bestellmenge, Liefermenge) VALUES (NEWID(), NEWID(), 5, 2)");
+				// je Tabelle eine Position mit ihrem eigenen Kopf (jeder Kopf hat eine andere ID) und eine ohne: nur diese geht
+				foreach (var (positionen, kopf, spalte) in PositionenMitKopf)
+					firma.Sql($"INSERT INTO ${kopf}$ (ID) VALUES ({Kopf(positionen)}) INSERT INTO ${positionen}$ (ID, {spalte}) VALUES (NEWID(), {Kopf(positionen)}) INSERT INTO ${positionen}$ (ID, {spalte}) VALUES (NEWID(), NEWID())");
+				firma.Sql("UPDATE $AUFTRAGSPOSITIONEN$ SET Bestellmenge = 5, Liefermenge = 2");
 
 				Fenster.Klicken(fenster, 0, "ButtonCheckDatabase");
 				long konstanten = firma.Anzahl("$KONSTANTEN$");
@@ -62,8 +72,9 @@ namespace GalleLin.Tests
 				}
 				Assert.Equal(0, firma.Anzahl("$ADRESSEN$ WHERE ID = '11111111-0000-0000-0000-000000000003'"));
 				Assert.Equal(3, firma.Anzahl("$ADRESSEN$"));
-				Assert.Equal(0, firma.Anzahl("$ANGEBOTSPOSITIONEN$"));
-				Assert.Equal(2, firma.Anzahl("$AUFTRAGSPOSITIONEN$ WHERE Liefermenge = 2"));
+				foreach (var (positionen, _, spalte) in PositionenMitKopf)
+					Assert.Equal(new[] { Kopf(positionen).Trim('\'') }, firma.Liste($"SELECT {spalte} FROM ${positionen}$"));
+				Assert.Equal(1, firma.Anzahl("$AUFTRAGSPOSITIONEN$ WHERE Liefermenge = 2"));
 
 				Assert.Equal(20, konstanten);
 				Assert.Equal(20, firma.Anzahl("$KONSTANTEN$"));
@@ -104,6 +115,7 @@ namespace GalleLin.Tests
 				foreach (string spalte in new[] { "ADRESSEN.Art", "ADRESSEN.Gruppe", "EINKAUFSPREISE.Einkaufspreisteile", "EINKAUFSPREISE.Einstandspreisteile", "ARTIKEL.Garantierpreis", "ARTIKELZUSATZDATEN.Kalkulatinszeit" })
 					firma.Sql("ALTER TABLE $" + spalte.Replace(".", "$ ADD ") + " float");
 				firma.Sql("EXEC SP_RENAME '$ARTIKELBATCHNUMMER$', '$ARTIKELBATCHNUMMERNEU$' CREATE TABLE $ADRESSEN$_WerbeCodes (ID uniqueidentifier)");
+				firma.Sql("ALTER TABLE $KONSTANTEN$ ADD Garantierpreis float"); // der alte Name in einer anderen Tabelle benennt nichts um
 
 				pruefung.DATENBANKAENDERUNGENprüfen();
 				var katalog = firma.Katalog();

@@ -175,9 +175,9 @@ namespace DAL.Diverses.Forms
 		public void ANGEBOTSPOSITIONENprüfen()
 		{
 			string sSQL = "BEGIN \n" 
-				+ "DELETE FROM $ANGEBOTSPOSITIONEN$ where not exists(SELECT ap.ID, an.ID \n" 
-				+ "FROM $ANGEBOTSPOSITIONEN$ as ap, $ANGEBOTE$ as an \n" 
-				+ "WHERE ap.Auftrag = an.ID) \n" 
+				+ "DELETE FROM $ANGEBOTSPOSITIONEN$ where not exists(SELECT an.ID \n" 
+				+ "FROM $ANGEBOTE$ as an \n" 
+				+ "WHERE $ANGEBOTSPOSITIONEN$.Auftrag = an.ID) \n" 
 				+ "END";
 			sSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(sSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(sSQL);
@@ -205,9 +205,9 @@ namespace DAL.Diverses.Forms
 		public void ARCHIVANGEBOTSPOSITIONENprüfen()
 		{
 			string sSQL = "BEGIN \n" 
-				+ "DELETE FROM $ARCHIVANGEBOTSPOSITIONEN$ where not exists(SELECT aap.ID, aan.ID \n" 
-				+ "FROM $ARCHIVANGEBOTSPOSITIONEN$ as aap, $ANGEBOTE$ as aan \n" 
-				+ "WHERE aap.Auftrag = aan.ID) \n" 
+				+ "DELETE FROM $ARCHIVANGEBOTSPOSITIONEN$ where not exists(SELECT aan.ID \n" 
+				+ "FROM $ARCHIVANGEBOTE$ as aan \n" 
+				+ "WHERE $ARCHIVANGEBOTSPOSITIONEN$.Auftrag = aan.ID) \n" 
 				+ "END";
 			sSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(sSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(sSQL);
@@ -225,9 +225,9 @@ namespace DAL.Diverses.Forms
 		public void ARCHIVAUFTRAGSPOSITIONENprüfen()
 		{
 			string sSQL = "BEGIN \n" 
-				+ "DELETE FROM $ARCHIVAUFTRAGSPOSITIONEN$ where not exists(SELECT aap.ID, aauf.ID \n" 
-				+ "FROM $ARCHIVAUFTRAGSPOSITIONEN$ as aap, $ARCHIVAUFTRÄGE$ as aauf \n" 
-				+ "WHERE aap.Auftrag = aauf.ID) \n" 
+				+ "DELETE FROM $ARCHIVAUFTRAGSPOSITIONEN$ where not exists(SELECT aauf.ID \n" 
+				+ "FROM $ARCHIVAUFTRÄGE$ as aauf \n" 
+				+ "WHERE $ARCHIVAUFTRAGSPOSITIONEN$.Auftrag = aauf.ID) \n" 
 				+ "END";
 			sSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(sSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(sSQL);
@@ -528,10 +528,10 @@ namespace DAL.Diverses.Forms
 		public void AUFTRAGSPOSITIONENprüfen()
 		{
 			string sSQL = "BEGIN \n" 
-				+ "DELETE FROM $AUFTRAGSPOSITIONEN$ where not exists(SELECT ap.ID, auf.ID \n" 
-				+ "FROM $AUFTRAGSPOSITIONEN$ as ap, $AUFTRÄGE$ as auf \n" 
-				+ "WHERE ap.Auftrag = auf.ID \n" 
-				+ "AND ap.ID <> '00000000-0000-0000-0000-000000000000') \n" 
+				+ "DELETE FROM $AUFTRAGSPOSITIONEN$ where not exists(SELECT auf.ID \n" 
+				+ "FROM $AUFTRÄGE$ as auf \n" 
+				+ "WHERE $AUFTRAGSPOSITIONEN$.Auftrag = auf.ID) \n" 
+				+ "AND ID <> '00000000-0000-0000-0000-000000000000' \n" 
 				+ "END";
 			sSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(sSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(sSQL);
@@ -574,10 +574,10 @@ namespace DAL.Diverses.Forms
 		public void BELEGE_POSITIONEN_ABprüfen()
 		{
 			string sSQL = "BEGIN \n" 
-				+ "DELETE FROM $BELEGE_AB_POSITIONEN$ where not exists(SELECT bp.ID, b.id \n" 
-				+ "FROM $BELEGE_AB_POSITIONEN$ as bp, $BELEGE_AB$ as b \n" 
-				+ "WHERE bp.BelegID = b.ID \n" 
-				+ "AND bp.ID <> '00000000-0000-0000-0000-000000000000') \n" 
+				+ "DELETE FROM $BELEGE_AB_POSITIONEN$ where not exists(SELECT b.ID \n" 
+				+ "FROM $BELEGE_AB$ as b \n" 
+				+ "WHERE $BELEGE_AB_POSITIONEN$.BelegID = b.ID) \n" 
+				+ "AND ID <> '00000000-0000-0000-0000-000000000000' \n" 
 				+ "END";
 			sSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(sSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(sSQL);
@@ -586,10 +586,10 @@ namespace DAL.Diverses.Forms
 		public void BELEGE_POSITIONEN_ANprüfen()
 		{
 			string sSQL = "BEGIN \n" 
-				+ "DELETE FROM $BELEGE_AN_POSITIONEN$ where not exists(SELECT bp.ID, b.id \n" 
-				+ "FROM $BELEGE_AN_POSITIONEN$ as bp, $BELEGE_AN$ as b \n" 
-				+ "WHERE bp.BelegID = b.ID \n" 
-				+ "AND bp.ID <> '00000000-0000-0000-0000-000000000000') \n" 
+				+ "DELETE FROM $BELEGE_AN_POSITIONEN$ where not exists(SELECT b.ID \n" 
+				+ "FROM $BELEGE_AN$ as b \n" 
+				+ "WHERE $BELEGE_AN_POSITIONEN$.BelegID = b.ID) \n" 
+				+ "AND ID <> '00000000-0000-0000-0000-000000000000' \n" 
 				+ "END";
 			sSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(sSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(sSQL);
@@ -598,10 +598,10 @@ namespace DAL.Diverses.Forms
 		public void BELEGE_POSITIONEN_BEprüfen()
 		{
 			string sSQL = "BEGIN \n" 
-				+ "DELETE FROM $BELEGE_BE_POSITIONEN$ where not exists(SELECT bp.ID, b.id \n" 
-				+ "FROM $BELEGE_BE_POSITIONEN$ as bp, $BELEGE_BE$ as b \n" 
-				+ "WHERE bp.BelegID = b.ID \n" 
-				+ "AND bp.ID <> '00000000-0000-0000-0000-000000000000') \n" 
+				+ "DELETE FROM $BELEGE_BE_POSITIONEN$ where not exists(SELECT b.ID \n" 
+				+ "FROM $BELEGE_BE$ as b \n" 
+				+ "WHERE $BELEGE_BE_POSITIONEN$.BelegID = b.ID) \n" 
+				+ "AND ID <> '00000000-0000-0000-0000-000000000000' \n" 
 				+ "END";
 			sSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(sSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(sSQL);
@@ -610,10 +610,10 @@ namespace DAL.Diverses.Forms
 		public void BELEGE_POSITIONEN_LIprüfen()
 		{
 			string sSQL = "BEGIN \n" 
-				+ "DELETE FROM $BELEGE_LI_POSITIONEN$ where not exists(SELECT bp.ID, b.id \n" 
-				+ "FROM $BELEGE_LI_POSITIONEN$ as bp, $BELEGE_LI$ as b \n" 
-				+ "WHERE bp.BelegID = b.ID \n" 
-				+ "AND bp.ID <> '00000000-0000-0000-0000-000000000000') \n" 
+				+ "DELETE FROM $BELEGE_LI_POSITIONEN$ where not exists(SELECT b.ID \n" 
+				+ "FROM $BELEGE_LI$ as b \n" 
+				+ "WHERE $BELEGE_LI_POSITIONEN$.BelegID = b.ID) \n" 
+				+ "AND ID <> '00000000-0000-0000-0000-000000000000' \n" 
 				+ "END";
 			sSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(sSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(sSQL);
@@ -622,10 +622,10 @@ namespace DAL.Diverses.Forms
 		public void BELEGE_POSITIONEN_REprüfen()
 		{
 			string sSQL = "BEGIN \n" 
-				+ "DELETE FROM $BELEGE_RE_POSITIONEN$ where not exists(SELECT bp.ID, b.id \n" 
-				+ "FROM $BELEGE_RE_POSITIONEN$ as bp, $BELEGE_RE$ as b \n" 
-				+ "WHERE bp.BelegID = b.ID \n" 
-				+ "AND bp.ID <> '00000000-0000-0000-0000-000000000000') \n" 
+				+ "DELETE FROM $BELEGE_RE_POSITIONEN$ where not exists(SELECT b.ID \n" 
+				+ "FROM $BELEGE_RE$ as b \n" 
+				+ "WHERE $BELEGE_RE_POSITIONEN$.BelegID = b.ID) \n" 
+				+ "AND ID <> '00000000-0000-0000-0000-000000000000' \n" 
 				+ "END";
 			sSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(sSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(sSQL);
@@ -643,10 +643,10 @@ namespace DAL.Diverses.Forms
 		public void BESTELLUNGSPOSITIONENprüfen()
 		{
 			string sSQL = "BEGIN \n" 
-				+ "DELETE FROM $BESTELLPOSITIONEN$ where not exists(SELECT bp.ID, be.ID \n" 
-				+ "FROM $BESTELLPOSITIONEN$ as bp, $BESTELLUNGEN$ as be \n" 
-				+ "WHERE bp.Auftrag = be.ID \n" 
-				+ "AND bp.ID <> '00000000-0000-0000-0000-000000000000') \n" 
+				+ "DELETE FROM $BESTELLPOSITIONEN$ where not exists(SELECT be.ID \n" 
+				+ "FROM $BESTELLUNGEN$ as be \n" 
+				+ "WHERE $BESTELLPOSITIONEN$.Auftrag = be.ID) \n" 
+				+ "AND ID <> '00000000-0000-0000-0000-000000000000' \n" 
 				+ "END";
 			sSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(sSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(sSQL);
@@ -683,27 +683,27 @@ namespace DAL.Diverses.Forms
 		{
 			String strSQL = " ";
 
-			strSQL = "if (exists (select 'Gruppe' from syscolumns as c, sysobjects as o where o.name = '$ADRESSEN$' and c.name = 'Art')) begin EXEC SP_RENAME '$ADRESSEN$.Art', 'Adressart' end ";
+			strSQL = "if (exists (select 'Gruppe' from syscolumns as c, sysobjects as o where c.id = o.id and o.name = '$ADRESSEN$' and c.name = 'Art')) begin EXEC SP_RENAME '$ADRESSEN$.Art', 'Adressart' end ";
 			strSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(strSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(strSQL);
 
-			strSQL = "if (exists (select 'Einkaufspreisteile' from syscolumns as c, sysobjects as o where o.name = '$EINKAUFSPREISE$' and c.name = 'Einkaufspreisteile')) begin EXEC SP_RENAME '$EINKAUFSPREISE$.Einkaufspreisteile', 'Lieferant_Einkaufspreis' end ";
+			strSQL = "if (exists (select 'Einkaufspreisteile' from syscolumns as c, sysobjects as o where c.id = o.id and o.name = '$EINKAUFSPREISE$' and c.name = 'Einkaufspreisteile')) begin EXEC SP_RENAME '$EINKAUFSPREISE$.Einkaufspreisteile', 'Lieferant_Einkaufspreis' end ";
 			strSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(strSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(strSQL);
 
-			strSQL = "if (exists (select 'Einstandspreisteile' from syscolumns as c, sysobjects as o where o.name = '$EINKAUFSPREISE$' and c.name = 'Einstandspreisteile')) begin EXEC SP_RENAME '$EINKAUFSPREISE$.Einstandspreisteile', 'Lieferant_Einstandspreis' end ";
+			strSQL = "if (exists (select 'Einstandspreisteile' from syscolumns as c, sysobjects as o where c.id = o.id and o.name = '$EINKAUFSPREISE$' and c.name = 'Einstandspreisteile')) begin EXEC SP_RENAME '$EINKAUFSPREISE$.Einstandspreisteile', 'Lieferant_Einstandspreis' end ";
 			strSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(strSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(strSQL);
 
-			strSQL = "if (exists (select 'Garantierpreis' from syscolumns as c, sysobjects as o where o.name = '$ARTIKEL$' and c.name = 'Garantierpreis')) begin EXEC SP_RENAME '$ARTIKEL$.Garantierpreis', 'Garantiepreis' end ";
+			strSQL = "if (exists (select 'Garantierpreis' from syscolumns as c, sysobjects as o where c.id = o.id and o.name = '$ARTIKEL$' and c.name = 'Garantierpreis')) begin EXEC SP_RENAME '$ARTIKEL$.Garantierpreis', 'Garantiepreis' end ";
 			strSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(strSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(strSQL);
 
-			strSQL = "if (exists (select 'Gruppe' from syscolumns as c, sysobjects as o where o.name = '$ADRESSEN$' and c.name = 'Gruppe')) begin EXEC SP_RENAME '$ADRESSEN$.Gruppe', 'Adressgruppe' end ";
+			strSQL = "if (exists (select 'Gruppe' from syscolumns as c, sysobjects as o where c.id = o.id and o.name = '$ADRESSEN$' and c.name = 'Gruppe')) begin EXEC SP_RENAME '$ADRESSEN$.Gruppe', 'Adressgruppe' end ";
 			strSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(strSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(strSQL);
 
-			strSQL = "if (exists (select 'Kalkulatinszeit' from syscolumns as c, sysobjects as o where o.name = '$ARTIKELZUSATZDATEN$' and c.name = 'Kalkulatinszeit')) begin EXEC SP_RENAME '$ARTIKELZUSATZDATEN$.Kalkulatinszeit', 'Kalkulationszeit' end ";
+			strSQL = "if (exists (select 'Kalkulatinszeit' from syscolumns as c, sysobjects as o where c.id = o.id and o.name = '$ARTIKELZUSATZDATEN$' and c.name = 'Kalkulatinszeit')) begin EXEC SP_RENAME '$ARTIKELZUSATZDATEN$.Kalkulatinszeit', 'Kalkulationszeit' end ";
 			strSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(strSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(strSQL);
 
@@ -752,6 +752,7 @@ namespace DAL.Diverses.Forms
 			{
 				strSQL = "UPDATE $KONSTANTEN$ SET Wert='#GalleLinDatenPath#' WHERE Kennung = 'PFADNAMEN' AND NUMMER =99";
 				strSQL = strSQL.Replace("#GalleLinDatenPath#", strDefaultPfad);
+				strDatenPath = strDefaultPfad;
 				strSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(strSQL);
 				(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(strSQL);
 			}
@@ -1043,7 +1044,7 @@ namespace DAL.Diverses.Forms
 							lb.ZusatzID = "";
 							lb.Lagerplatz = artikelItem.Lagerplatz;
 							lb.LieferantID = position.Lieferant.ID;
-							lb.Auftragsnummer = auftrag.Auftragsart.Nummer;
+							lb.Auftragsnummer = kopfzeile.Verwaltungsnummer;
 							lb.Warengruppe = artikelItem.Warengruppe.ID;
 							lb.ArtikelBezeichnung = artikelItem.Bezeichnung;
 							lb.Teilenummer = artikelItem.Teilenummer;
@@ -1138,10 +1139,10 @@ namespace DAL.Diverses.Forms
 		public void MATERIALERFASSUNGPOSITIONENprüfen()
 		{
 			string sSQL = "BEGIN \n" 
-				+ "DELETE FROM $MATERIALPOSITIONEN$ where not exists(SELECT mp.ID, mat.ID \n" 
-			    + "FROM $MATERIALPOSITIONEN$ as mp, $MATERIAL$ as mat \n" 
-				+ "WHERE mp.Auftrag = mat.ID \n" 
-				+ "AND mp.ID <> '00000000-0000-0000-0000-000000000000') \n" 
+				+ "DELETE FROM $MATERIALPOSITIONEN$ where not exists(SELECT mat.ID \n" 
+			    + "FROM $MATERIAL$ as mat \n" 
+				+ "WHERE $MATERIALPOSITIONEN$.Auftrag = mat.ID) \n" 
+				+ "AND ID <> '00000000-0000-0000-0000-000000000000' \n" 
 				+ "END";
 			sSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(sSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(sSQL);
@@ -1280,7 +1281,9 @@ namespace DAL.Diverses.Forms
 		public void SqlScriptsAusfuehren()
 		{
             var assembly = Assembly.GetExecutingAssembly();
-            var strSQL = new StreamReader(assembly.GetManifestResourceStream("DAL.Diverses.SqlScripts.LeereAdressenLoeschen.sql"), Encoding.Default).ReadToEnd();
+            string strSQL;
+            using (var reader = new StreamReader(assembly.GetManifestResourceStream("DAL.Diverses.SqlScripts.LeereAdressenLoeschen.sql"), Encoding.Default))
+                strSQL = reader.ReadToEnd();
             MessageBox.Show("CommanText", "Datenbankprüfung", MessageBoxButtons.OK,
                 MessageBoxIcon.Warning);
             strSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(strSQL);
@@ -1298,68 +1301,73 @@ namespace DAL.Diverses.Forms
             LabelProgrammState.Blinken = true;
             LabelProgrammState.Refresh();
 			this.Cursor = Cursors.WaitCursor;
-            if (DateTime.Today < new DateTime(2026, 12, 31))
-            {
-                DATENBANKAENDERUNGENprüfen();
-            }
-			KONSTANTENprüfen();
-			ANGEBOTSPOSITIONENprüfen();
-			ANGEBOTEprüfen();
-			ARCHIVANGEBOTSPOSITIONENprüfen();
-			ARCHIVANGEBOTEprüfen();
-			AUFTRAGSPOSITIONENprüfen();
-			AUFTRÄGEprüfen();
-			ARCHIVAUFTRAGSPOSITIONENprüfen();
-			ARCHIVAUFTRÄGEprüfen();
-			BELEGE_POSITIONEN_ABprüfen();
-			BELEGE_POSITIONEN_ANprüfen();
-			BELEGE_POSITIONEN_BEprüfen();
-			BELEGE_POSITIONEN_LIprüfen();
-			BELEGE_POSITIONEN_REprüfen();
-			BESTELLUNGSPOSITIONENprüfen();
-			BESTELLUNGENprüfen();
-			BESTELLVORSCHLAGprüfen();
-			LAGERMENGENprüfen();
-			MATERIALERFASSUNGPOSITIONENprüfen();
-			MATERIALERFASSUNGprüfen();
-			PROVISIONENprüfen();
-			KUNDENDATENprüfen();
-			LIEFERANTENDATENprüfen();
-			MITARBEITERDATENprüfen();
-			KUNDENINFOprüfen();
-			RECHNUNGSANSCHRIFTENprüfen();
-			ANSPRECHPARTNERprüfen();
-			AKTIVITAETENprüfen();
-			ADRESSENprüfen();
-			ARTIKEL_BATCHNUMMERprüfen();
-			ARTIKEL_EINKAUFSPREISEprüfen();
-			ARTIKEL_FREMDSPACHEprüfen();
-			ARTIKEL_Preislistenprüfen();
-			ARTIKEL_STAFFELPREISEprüfen();
-			ARTIKEL_ZUSATZDATENprüfen();
-			EINKAUFSKONDITIONENprüfen();
-			VERKAUFSKONDITIONENprüfen();
-			VERTRETERPROVISIONENprüfen();
-			STUECKLAENGENprüfen();
-			if (DateTime.Today < new DateTime(2025, 7, 31)) ArtikelTabellenPruefen();
+			try
+			{
+                if (DateTime.Today < new DateTime(2026, 12, 31))
+                {
+                    DATENBANKAENDERUNGENprüfen();
+                }
+				KONSTANTENprüfen();
+				ANGEBOTSPOSITIONENprüfen();
+				ANGEBOTEprüfen();
+				ARCHIVANGEBOTSPOSITIONENprüfen();
+				ARCHIVANGEBOTEprüfen();
+				AUFTRAGSPOSITIONENprüfen();
+				AUFTRÄGEprüfen();
+				ARCHIVAUFTRAGSPOSITIONENprüfen();
+				ARCHIVAUFTRÄGEprüfen();
+				BELEGE_POSITIONEN_ABprüfen();
+				BELEGE_POSITIONEN_ANprüfen();
+				BELEGE_POSITIONEN_BEprüfen();
+				BELEGE_POSITIONEN_LIprüfen();
+				BELEGE_POSITIONEN_REprüfen();
+				BESTELLUNGSPOSITIONENprüfen();
+				BESTELLUNGENprüfen();
+				BESTELLVORSCHLAGprüfen();
+				LAGERMENGENprüfen();
+				MATERIALERFASSUNGPOSITIONENprüfen();
+				MATERIALERFASSUNGprüfen();
+				PROVISIONENprüfen();
+				KUNDENDATENprüfen();
+				LIEFERANTENDATENprüfen();
+				MITARBEITERDATENprüfen();
+				KUNDENINFOprüfen();
+				RECHNUNGSANSCHRIFTENprüfen();
+				ANSPRECHPARTNERprüfen();
+				AKTIVITAETENprüfen();
+				ADRESSENprüfen();
+				if (DateTime.Today < new DateTime(2025, 7, 31)) ArtikelTabellenPruefen();
+				ARTIKEL_BATCHNUMMERprüfen();
+				ARTIKEL_EINKAUFSPREISEprüfen();
+				ARTIKEL_FREMDSPACHEprüfen();
+				ARTIKEL_Preislistenprüfen();
+				ARTIKEL_STAFFELPREISEprüfen();
+				ARTIKEL_ZUSATZDATENprüfen();
+				EINKAUFSKONDITIONENprüfen();
+				VERKAUFSKONDITIONENprüfen();
+				VERTRETERPROVISIONENprüfen();
+				STUECKLAENGENprüfen();
 
-            if (DateTime.Today < new DateTime(2007, 06, 1))
-            {
-                OP_Faelligkeit_neuberechnen();
-            }
-			bool blnSelsatro = ((_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Projektschalter(ProjektschalterID.GalleLinVersion).IndexOf("SELSATRO") != -1);
-			if (blnSelsatro) this.SetLiefermengeToBestellmenge();
-			if (DateTime.Today < new DateTime(2008, 5, 1)) AuftragswerteÜberprüfen();
-            if (DateTime.Today < new DateTime(2025, 12, 31))
-            {
-                AktivitätenBemerkungColumnVergroessern();
-            }
-
-			LabelProgrammState.Blinken = false;
-			LabelProgrammState.Visible = false;
-			this.Cursor = oldCursor;
+                if (DateTime.Today < new DateTime(2007, 06, 1))
+                {
+                    OP_Faelligkeit_neuberechnen();
+                }
+				bool blnSelsatro = ((_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Projektschalter(ProjektschalterID.GalleLinVersion).IndexOf("SELSATRO") != -1);
+				if (blnSelsatro) this.SetLiefermengeToBestellmenge();
+				if (DateTime.Today < new DateTime(2008, 5, 1)) AuftragswerteÜberprüfen();
+                if (DateTime.Today < new DateTime(2025, 12, 31))
+                {
+                    AktivitätenBemerkungColumnVergroessern();
+                }
+			}
+			finally
+			{
+				LabelProgrammState.Blinken = false;
+				LabelProgrammState.Visible = false;
+				this.Cursor = oldCursor;
+				ButtonCheckDatabase.Enabled = true;
+			}
 			MessageBox.Show("Datenbank erfolgreich überprüft!", "Datenbankprüfung", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-			ButtonCheckDatabase.Enabled = true;
 		}
 
 
