@@ -101,6 +101,22 @@ namespace GalleLin.Tests
 		}
 
 		[Fact]
+		public void OhneLoeschdatumWirdEsGemeldetUndNichtsGeloescht()
+		{
+			using (var firma = new Firma())
+			using (Form fenster = Program.Hauptfenster(firma.Daten))
+			using (var meldungen = new Meldungen())
+			{
+				Datiert(firma, "KUNDENINFO", "Rechnungsdatum");
+
+				Fenster.Klicken(fenster, 1, "ButtonKundeninfoLoeschen");
+
+				Assert.Equal(3, firma.Anzahl("$KUNDENINFO$"));
+				Assert.Equal(new[] { "Kein Löschdatum TT.MM.JJJJ in PROGSCHALTER 110" }, meldungen.Texte);
+			}
+		}
+
+		[Fact]
 		public void TestFuerNeugierigeZeigtBeschreibungUndUhrzeit()
 		{
 			using (var firma = new Firma())

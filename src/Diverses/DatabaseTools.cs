@@ -372,6 +372,12 @@ namespace DAL.Diverses.Forms
     {
       LabelAnzeigeAktivitaetenTermindatum.Text = this.GetKonstantenWert("PROGSCHALTER", 10);
 
+      if (this.GetKonstantenWert("PROGSCHALTER", 10).Length < 10)
+      {
+        MessageBox.Show("Kein Löschdatum TT.MM.JJJJ in PROGSCHALTER 10", "Aktivitäten   L ö s c h d a t u m", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
+
       string s = this.GetKonstantenWert("PROGSCHALTER", 10).Substring(6, 4) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 10).Substring(0, 2) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 10).Substring(3, 2) + " 00:00:00.000";
@@ -406,6 +412,12 @@ namespace DAL.Diverses.Forms
     private void BelegePerLoeschdatumLoeschen_Click(object sender, EventArgs e)
     {
       LabelAnzeigeBelegeLoeschdatum.Text = this.GetKonstantenWert("PROGSCHALTER", 15);
+
+      if (this.GetKonstantenWert("PROGSCHALTER", 15).Length < 10)
+      {
+        MessageBox.Show("Kein Löschdatum TT.MM.JJJJ in PROGSCHALTER 15", "Belege (AB, AN, BE, LI, RE)   L ö s c h d a t u m", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
 
       string s = this.GetKonstantenWert("PROGSCHALTER", 15).Substring(6, 4) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 15).Substring(0, 2) + "-";
@@ -511,6 +523,12 @@ namespace DAL.Diverses.Forms
     {
       LabelAnzeigeEinkaufskonditionenGueltigBis.Text = this.GetKonstantenWert("PROGSCHALTER", 50);
 
+      if (this.GetKonstantenWert("PROGSCHALTER", 50).Length < 10)
+      {
+        MessageBox.Show("Kein Löschdatum TT.MM.JJJJ in PROGSCHALTER 50", "Einkaufskonditionen   G ü l t i g  b i s", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
+
       string s = this.GetKonstantenWert("PROGSCHALTER", 50).Substring(6, 4) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 50).Substring(0, 2) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 50).Substring(3, 2) + " 00:00:00.000";
@@ -544,6 +562,12 @@ namespace DAL.Diverses.Forms
     private void KundenInfoPerLoeschdatumLoeschen_Click(object sender, EventArgs e)
     {
       LabelAnzeigeKundeninfoLoeschdatum.Text = this.GetKonstantenWert("PROGSCHALTER", 110);
+
+      if (this.GetKonstantenWert("PROGSCHALTER", 110).Length < 10)
+      {
+        MessageBox.Show("Kein Löschdatum TT.MM.JJJJ in PROGSCHALTER 110", "Kundeninfo   L ö s c h d a t u m", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
 
       string s = this.GetKonstantenWert("PROGSCHALTER", 110).Substring(6, 4) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 110).Substring(0, 2) + "-";
@@ -580,6 +604,12 @@ namespace DAL.Diverses.Forms
     {
       LabelAnzeigeLagerbewegungenLoeschdatum.Text = this.GetKonstantenWert("PROGSCHALTER", 120);
 
+      if (this.GetKonstantenWert("PROGSCHALTER", 120).Length < 10)
+      {
+        MessageBox.Show("Kein Löschdatum TT.MM.JJJJ in PROGSCHALTER 120", "Lagerbewegungen   L ö s c h d a t u m", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
+
       string s = this.GetKonstantenWert("PROGSCHALTER", 120).Substring(6, 4) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 120).Substring(0, 2) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 120).Substring(3, 2) + " 00:00:00.000";
@@ -614,6 +644,12 @@ namespace DAL.Diverses.Forms
     private void ProvionsabrechnungenBisRechnungsdatumLoeschen_Click(object sender, EventArgs e)
     {
       LabelAnzeigeProvisionsabrechnungenLoeschdatum.Text = this.GetKonstantenWert("PROGSCHALTER", 160);
+
+      if (this.GetKonstantenWert("PROGSCHALTER", 160).Length < 10)
+      {
+        MessageBox.Show("Kein Löschdatum TT.MM.JJJJ in PROGSCHALTER 160", "Provisionsabrechnungen   L ö s c h d a t u m", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
 
       string s = this.GetKonstantenWert("PROGSCHALTER", 160).Substring(6, 4) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 160).Substring(0, 2) + "-";
@@ -650,6 +686,12 @@ namespace DAL.Diverses.Forms
     {
       LabelAnzeigeVerkaufskonditionenGueltigBis.Text = this.GetKonstantenWert("PROGSCHALTER", 220);
 
+      if (this.GetKonstantenWert("PROGSCHALTER", 220).Length < 10)
+      {
+        MessageBox.Show("Kein Löschdatum TT.MM.JJJJ in PROGSCHALTER 220", "Verkaufskonditionen   G ü l t i g  b i s", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
+
       string s = this.GetKonstantenWert("PROGSCHALTER", 220).Substring(6, 4) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 220).Substring(0, 2) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 220).Substring(3, 2) + " 00:00:00.000";
@@ -683,6 +725,12 @@ namespace DAL.Diverses.Forms
     private void VertreterprovisionenGueltigBisLoeschen_Click(object sender, EventArgs e)
     {
       LabelAnzeigeVertreterprovisionenGueltigBis.Text = this.GetKonstantenWert("PROGSCHALTER", 222);
+
+      if (this.GetKonstantenWert("PROGSCHALTER", 222).Length < 10)
+      {
+        MessageBox.Show("Kein Löschdatum TT.MM.JJJJ in PROGSCHALTER 222", "Vertreterprovisionen   G ü l t i g  b i s", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
 
       string s = this.GetKonstantenWert("PROGSCHALTER", 222).Substring(6, 4) + "-";
       s = s + this.GetKonstantenWert("PROGSCHALTER", 222).Substring(0, 2) + "-";
