@@ -53,6 +53,7 @@ namespace GalleLin.Tests
 				"1;Blech;x;x;Num123;12,34;x;x;20,5;x;18;10;17,5;50;16;;",
 				"2;Rohr;x;x;x;Num999;3,5",
 				"3;kurz;x",
+				"4;Stab;x;x;Num777;12,3.4;x;x;20,5;x;18",
 			}, Encoding.GetEncoding(437));
 			using (Firma firma = MitArtikeln())
 			using (Form fenster = Program.Hauptfenster(firma.Daten))
@@ -60,7 +61,7 @@ namespace GalleLin.Tests
 			{
 				fenster.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Shortcut == Shortcut.F8).PerformClick();
 
-				Assert.Equal(new[] { "3", "2", "2", "2" }, Zaehler(fenster));
+				Assert.Equal(new[] { "4", "3", "2", "2" }, Zaehler(fenster));
 				Assert.Equal(new[] { "1000.20,5.12,34", "2000.20,5.12,34", "3000.1.1" }, firma.Liste("SELECT Artikelnummer, Verkaufspreis, Einstandspreis FROM $ARTIKEL$ ORDER BY Artikelnummer"));
 				Assert.Equal(new[] { "33333333-0000-0000-0000-000000000001.18", "33333333-0000-0000-0000-000000000002.18" },
 					firma.Liste("SELECT ArtikelID, Verkaufspreis FROM $PREISLISTEN$ WHERE Preisliste = '22222222-0000-0000-0000-000000000001' ORDER BY ArtikelID"));

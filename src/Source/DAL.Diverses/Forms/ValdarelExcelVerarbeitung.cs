@@ -253,203 +253,213 @@ namespace DAL.Diverses.Forms
                 return;
             }
 
-            while (!mysr.EndOfStream)
+            try
             {
-                string str_Zeile = mysr.ReadLine();
-
-                if (str_Zeile.IndexOf(';') == -1) continue;
-
-                string[] strs_Zeilen = str_Zeile.Split(';');
-
-                int_Saetze++;
-                LabelSaetze.Text = int_Saetze.ToString();
-                Application.DoEvents();
-
-                if (strs_Zeilen.Length <= 4) continue;
-
-                // ab dem fünften Feld das erste Feld suchen, das mit "Num" beginnt
-                int eA = 4;
-                string teSearch = strs_Zeilen[eA] + "   ";
-                while (teSearch.Substring(0, 3) != "Num" && eA < strs_Zeilen.Length - 1)
+                while (!mysr.EndOfStream)
                 {
-                    eA++;
-                    teSearch = strs_Zeilen[eA] + "   ";
-                }
+                    string str_Zeile = mysr.ReadLine();
 
-                if (teSearch.Substring(0, 3) != "Num") continue;
+                    if (str_Zeile.IndexOf(';') == -1) continue;
 
-                double dblWert360_1 = 0;
-                double dblWert360_2 = 0;
-                double dblWert440_1 = 0;
+                    string[] strs_Zeilen = str_Zeile.Split(';');
 
-                try
-                {
-                    dblWert360_1 = Math.Round(Convert.ToDouble(strs_Zeilen[eA + 1]), 2);
-                }
-                catch
-                {
-                    dblWert360_1 = +0;
-                }
-
-                if (Double.IsNaN(dblWert360_1) || Double.IsInfinity(dblWert360_1)) dblWert360_1 = 0;
-
-                try
-                {
-                    dblWert360_2 = Math.Round(Convert.ToDouble(strs_Zeilen[eA+4]), 2);
-                }
-                catch
-                {
-                    dblWert360_2 = 0;
-                }
-                if (Double.IsNaN(dblWert360_2) || Double.IsInfinity(dblWert360_2)) dblWert360_2 = 0;
-
-                try
-                {
-                    dblWert440_1 = Math.Round(Convert.ToDouble(strs_Zeilen[eA+6]), 2);
-                }
-                catch
-                {
-                    dblWert440_1 = 0;
-                }
-                if (Double.IsNaN(dblWert440_1) || Double.IsInfinity(dblWert440_1)) dblWert440_1 = 0;
-
-                int_AnzArtikel++;
-                LabelAnzArtikel.Text = int_AnzArtikel.ToString();
-                Application.DoEvents();
-
-                teSearch =  teSearch.Trim();
-
-                ArrayList AL_Suche = new ArrayList();
-                IDataReader iDr_Suche = ((FirmenStammdaten) _FirmenDaten).Database.ServerConnection.ExecuteSQLReaderQuery(
-                    str_sqlSuche + "'" + teSearch.Replace("'", "''") + "'");
-                while (iDr_Suche.Read())
-                {
-                    if (!iDr_Suche.IsDBNull(0))
-                    {
-                        AL_Suche.Add(iDr_Suche.GetString(0));
-                    }
-                }
-                iDr_Suche.Close();
-                iDr_Suche.Dispose();
-
-                foreach (String str_ArtikelNummer in AL_Suche)
-                {
-                    // Artikel suchen
-                    artThis.Refresh(str_ArtikelNummer, FetchDirection.Next);
-                    if (artThis.Empty) continue;
-                    ArtikelItem artAktuell = (ArtikelItem) artThis;
-
-                    if (artAktuell.ArtikelCode != teSearch) continue;
-
-                    artAktuell.Verkaufspreis = dblWert360_2;
-                    artAktuell.Einstandspreis = dblWert360_1;
-
-                    // Preisliste 1
-                    PreislisteItem prlItemP1 = null;
-
-                    if (dblWert440_1 > 0)
-                    {
-                        prlItemP1 = artThis.Preisliste(itemVA, true);
-                    }
-                    else
-                    {
-                        prlItemP1 = artThis.Preisliste(itemVA, false);
-                    }
-
-
-                    if (prlItemP1 != null)
-                        if (prlItemP1.Verkaufspreis != dblWert440_1)
-                        {
-                            prlItemP1.Verkaufspreis = dblWert440_1;
-                            prlItemP1.GültikkeitAb = DateTime.Today;
-
-                            if (prlItemP1.Detached)
-                            {
-                                artThis.Preislisten.Add(prlItemP1);
-                            }
-                        }
-
-                    // Staffelpreise
-                    if (strs_Zeilen.Length > 11) // Also ein Staffelpreis
-                    {
-                        List<double[]> _Staffelpreise = new List<double[]>();
-                        for (int f = 0; f < 3; f++)
-                        {
-                            double p = 0;
-                            double? m = new double?();
-                            try
-                            {
-                                p = Convert.ToDouble(strs_Zeilen[11 + f*2]);
-                                m = Convert.ToDouble(strs_Zeilen[12 + f*2]);
-                                _Staffelpreise.Add(new double[] {p, m.Value});
-                            }
-                            catch
-                            {
-                            }
-                        }
-                        if (_Staffelpreise.Count < 1)
-                        {
-                            while (_Staffelpreise.Count < 10)
-                            {
-                                _Staffelpreise.Add(new double[2]);
-                            }
-                            ArtikelstaffelpreiseItem item = artThis.Artikelstaffelpreise;
-
-                            item.Ab_Menge1 = _Staffelpreise[0][0];
-                            item.Preis1 = _Staffelpreise[0][1];
-                            item.Ab_Menge2 = _Staffelpreise[1][0];
-                            item.Preis2 = _Staffelpreise[1][1];
-                            item.Ab_Menge3 = _Staffelpreise[2][0];
-                            item.Preis3 = _Staffelpreise[2][1];
-                            item.Ab_Menge4 = _Staffelpreise[3][0];
-                            item.Preis4 = _Staffelpreise[3][1];
-                            item.Ab_Menge5 = _Staffelpreise[4][0];
-                            item.Preis5 = _Staffelpreise[4][1];
-                            item.Ab_Menge6 = _Staffelpreise[5][0];
-                            item.Preis6 = _Staffelpreise[5][1];
-                            item.Ab_Menge7 = _Staffelpreise[6][0];
-                            item.Preis7 = _Staffelpreise[6][1];
-                            item.Ab_Menge8 = _Staffelpreise[7][0];
-                            item.Preis8 = _Staffelpreise[7][1];
-                            item.Ab_Menge9 = _Staffelpreise[8][0];
-                            item.Preis9 = _Staffelpreise[8][1];
-                            item.Ab_Menge10 = _Staffelpreise[9][0];
-                            item.Preis10 = _Staffelpreise[9][1];
-
-                            int_StaffelPreisTotal++;
-                            labelStaffelPreisTotal.Text = int_StaffelPreisTotal.ToString();
-                        }
-                        if (_Staffelpreise.Count > 0)
-                        {
-                            while (_Staffelpreise.Count < 3)
-                            {
-                                _Staffelpreise.Add(new double[2]);
-                            }
-                            ArtikelstaffelpreiseItem item = artThis.Artikelstaffelpreise;
-
-                            item.Ab_Menge1 = _Staffelpreise[0][0];
-                            item.Preis1 = _Staffelpreise[0][1];
-                            item.Ab_Menge2 = _Staffelpreise[1][0];
-                            item.Preis2 = _Staffelpreise[1][1];
-                            item.Ab_Menge3 = _Staffelpreise[2][0];
-                            item.Preis3 = _Staffelpreise[2][1];
-
-                            int_StaffelPreisTotal++;
-                            labelStaffelPreisTotal.Text = int_StaffelPreisTotal.ToString();
-                        }
-
-                    }
-
-                    // Artikel zurückschreiben
-                    artThis.Update();
-
-                    int_ArtikelTotal++;
-                    LabelArtikelTotal.Text = int_ArtikelTotal.ToString();
+                    int_Saetze++;
+                    LabelSaetze.Text = int_Saetze.ToString();
                     Application.DoEvents();
+
+                    if (strs_Zeilen.Length <= 4) continue;
+
+                    // ab dem fünften Feld das erste Feld suchen, das mit "Num" beginnt
+                    int eA = 4;
+                    string teSearch = strs_Zeilen[eA] + "   ";
+                    while (teSearch.Substring(0, 3) != "Num" && eA < strs_Zeilen.Length - 1)
+                    {
+                        eA++;
+                        teSearch = strs_Zeilen[eA] + "   ";
+                    }
+
+                    if (teSearch.Substring(0, 3) != "Num") continue;
+
+                    double dblWert360_1 = 0;
+                    double dblWert360_2 = 0;
+                    double dblWert440_1 = 0;
+                    bool blnPreiseGelesen = true;
+
+                    try
+                    {
+                        dblWert360_1 = Math.Round(Convert.ToDouble(strs_Zeilen[eA + 1]), 2);
+                    }
+                    catch
+                    {
+                        blnPreiseGelesen = false;
+                    }
+
+                    if (Double.IsNaN(dblWert360_1) || Double.IsInfinity(dblWert360_1)) dblWert360_1 = 0;
+
+                    try
+                    {
+                        dblWert360_2 = Math.Round(Convert.ToDouble(strs_Zeilen[eA+4]), 2);
+                    }
+                    catch
+                    {
+                        blnPreiseGelesen = false;
+                    }
+                    if (Double.IsNaN(dblWert360_2) || Double.IsInfinity(dblWert360_2)) dblWert360_2 = 0;
+
+                    try
+                    {
+                        dblWert440_1 = Math.Round(Convert.ToDouble(strs_Zeilen[eA+6]), 2);
+                    }
+                    catch
+                    {
+                        blnPreiseGelesen = false;
+                    }
+                    if (Double.IsNaN(dblWert440_1) || Double.IsInfinity(dblWert440_1)) dblWert440_1 = 0;
+
+                    int_AnzArtikel++;
+                    LabelAnzArtikel.Text = int_AnzArtikel.ToString();
+                    Application.DoEvents();
+
+                    // ein Preis, der sich nicht lesen lässt, überschreibt nichts
+                    if (!blnPreiseGelesen) continue;
+
+                    teSearch =  teSearch.Trim();
+
+                    ArrayList AL_Suche = new ArrayList();
+                    IDataReader iDr_Suche = ((FirmenStammdaten) _FirmenDaten).Database.ServerConnection.ExecuteSQLReaderQuery(
+                        str_sqlSuche + "'" + teSearch.Replace("'", "''") + "'");
+                    while (iDr_Suche.Read())
+                    {
+                        if (!iDr_Suche.IsDBNull(0))
+                        {
+                            AL_Suche.Add(iDr_Suche.GetString(0));
+                        }
+                    }
+                    iDr_Suche.Close();
+                    iDr_Suche.Dispose();
+
+                    foreach (String str_ArtikelNummer in AL_Suche)
+                    {
+                        // Artikel suchen
+                        artThis.Refresh(str_ArtikelNummer, FetchDirection.Next);
+                        if (artThis.Empty) continue;
+                        ArtikelItem artAktuell = (ArtikelItem) artThis;
+
+                        if (artAktuell.ArtikelCode != teSearch) continue;
+
+                        artAktuell.Verkaufspreis = dblWert360_2;
+                        artAktuell.Einstandspreis = dblWert360_1;
+
+                        // Preisliste 1
+                        PreislisteItem prlItemP1 = null;
+
+                        if (dblWert440_1 > 0)
+                        {
+                            prlItemP1 = artThis.Preisliste(itemVA, true);
+                        }
+                        else
+                        {
+                            prlItemP1 = artThis.Preisliste(itemVA, false);
+                        }
+
+
+                        if (prlItemP1 != null)
+                            if (prlItemP1.Verkaufspreis != dblWert440_1)
+                            {
+                                prlItemP1.Verkaufspreis = dblWert440_1;
+                                prlItemP1.GültikkeitAb = DateTime.Today;
+
+                                if (prlItemP1.Detached)
+                                {
+                                    artThis.Preislisten.Add(prlItemP1);
+                                }
+                            }
+
+                        // Staffelpreise
+                        if (strs_Zeilen.Length > 11) // Also ein Staffelpreis
+                        {
+                            List<double[]> _Staffelpreise = new List<double[]>();
+                            for (int f = 0; f < 3; f++)
+                            {
+                                double p = 0;
+                                double? m = new double?();
+                                try
+                                {
+                                    p = Convert.ToDouble(strs_Zeilen[11 + f*2]);
+                                    m = Convert.ToDouble(strs_Zeilen[12 + f*2]);
+                                    _Staffelpreise.Add(new double[] {p, m.Value});
+                                }
+                                catch
+                                {
+                                    break;
+                                }
+                            }
+                            if (_Staffelpreise.Count < 1)
+                            {
+                                while (_Staffelpreise.Count < 10)
+                                {
+                                    _Staffelpreise.Add(new double[2]);
+                                }
+                                ArtikelstaffelpreiseItem item = artThis.Artikelstaffelpreise;
+
+                                item.Ab_Menge1 = _Staffelpreise[0][0];
+                                item.Preis1 = _Staffelpreise[0][1];
+                                item.Ab_Menge2 = _Staffelpreise[1][0];
+                                item.Preis2 = _Staffelpreise[1][1];
+                                item.Ab_Menge3 = _Staffelpreise[2][0];
+                                item.Preis3 = _Staffelpreise[2][1];
+                                item.Ab_Menge4 = _Staffelpreise[3][0];
+                                item.Preis4 = _Staffelpreise[3][1];
+                                item.Ab_Menge5 = _Staffelpreise[4][0];
+                                item.Preis5 = _Staffelpreise[4][1];
+                                item.Ab_Menge6 = _Staffelpreise[5][0];
+                                item.Preis6 = _Staffelpreise[5][1];
+                                item.Ab_Menge7 = _Staffelpreise[6][0];
+                                item.Preis7 = _Staffelpreise[6][1];
+                                item.Ab_Menge8 = _Staffelpreise[7][0];
+                                item.Preis8 = _Staffelpreise[7][1];
+                                item.Ab_Menge9 = _Staffelpreise[8][0];
+                                item.Preis9 = _Staffelpreise[8][1];
+                                item.Ab_Menge10 = _Staffelpreise[9][0];
+                                item.Preis10 = _Staffelpreise[9][1];
+
+                                int_StaffelPreisTotal++;
+                                labelStaffelPreisTotal.Text = int_StaffelPreisTotal.ToString();
+                            }
+                            else
+                            {
+                                while (_Staffelpreise.Count < 3)
+                                {
+                                    _Staffelpreise.Add(new double[2]);
+                                }
+                                ArtikelstaffelpreiseItem item = artThis.Artikelstaffelpreise;
+
+                                item.Ab_Menge1 = _Staffelpreise[0][0];
+                                item.Preis1 = _Staffelpreise[0][1];
+                                item.Ab_Menge2 = _Staffelpreise[1][0];
+                                item.Preis2 = _Staffelpreise[1][1];
+                                item.Ab_Menge3 = _Staffelpreise[2][0];
+                                item.Preis3 = _Staffelpreise[2][1];
+
+                                int_StaffelPreisTotal++;
+                                labelStaffelPreisTotal.Text = int_StaffelPreisTotal.ToString();
+                            }
+
+                        }
+
+                        // Artikel zurückschreiben
+                        artThis.Update();
+
+                        int_ArtikelTotal++;
+                        LabelArtikelTotal.Text = int_ArtikelTotal.ToString();
+                        Application.DoEvents();
+                    }
                 }
             }
-
-            mysr.Close();
+            finally
+            {
+                mysr.Close();
+            }
 
             LabelSaetze.Text = int_Saetze.ToString();
             LabelAnzArtikel.Text = int_AnzArtikel.ToString();
