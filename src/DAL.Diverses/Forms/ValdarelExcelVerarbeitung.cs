@@ -213,7 +213,7 @@ namespace DAL.Diverses.Forms
             int int_StaffelPreisTotal=0;
 
             // Abfrage-String zum suchen
-            string str_sqlSuche = ((FirmenStammdaten) _FirmenDaten).Tabellennamen.ReplaceTablenames("SELECT Artikelnummer FROM $ARTIKEL$ where Artikelcode = ");
+            string str_sqlSuche = _FirmenDaten.Tabellennamen.ReplaceTablenames("SELECT Artikelnummer FROM $ARTIKEL$ where Artikelcode = ");
 
             // Artikel initalisieren
             LabelSaetze.Text = int_Saetze.ToString();
@@ -226,13 +226,13 @@ namespace DAL.Diverses.Forms
             // Artikel
             DAL.Artikel.Artikel artThis = new DAL.Artikel.Artikel((FirmenStammdaten)_FirmenDaten);
 
-            KonstantenItemView itemVA = null;
+            KonstantenItemView itemPreisliste1 = null;
 
-            foreach (KonstantenItemView view in (DALItemViewList)((FirmenStammdaten)_FirmenDaten).Konstanten.Preisliste)
+            foreach (KonstantenItemView view in ((FirmenStammdaten)_FirmenDaten).Konstanten.Preisliste)
             {
                 if (view.Nummer == 1)
                 {
-                    itemVA = view;
+                    itemPreisliste1 = view;
                     break;
                 }
             }
@@ -261,60 +261,60 @@ namespace DAL.Diverses.Forms
 
                     if (str_Zeile.IndexOf(';') == -1) continue;
 
-                    string[] strs_Zeilen = str_Zeile.Split(';');
+                    string[] strs_Felder = str_Zeile.Split(';');
 
                     int_Saetze++;
                     LabelSaetze.Text = int_Saetze.ToString();
                     Application.DoEvents();
 
-                    if (strs_Zeilen.Length <= 4) continue;
+                    if (strs_Felder.Length <= 4) continue;
 
                     // ab dem fünften Feld das erste Feld suchen, das mit "Num" beginnt
-                    int eA = 4;
-                    string teSearch = strs_Zeilen[eA] + "   ";
-                    while (teSearch.Substring(0, 3) != "Num" && eA < strs_Zeilen.Length - 1)
+                    int int_Codefeld = 4;
+                    string str_Artikelcode = strs_Felder[int_Codefeld] + "   ";
+                    while (str_Artikelcode.Substring(0, 3) != "Num" && int_Codefeld < strs_Felder.Length - 1)
                     {
-                        eA++;
-                        teSearch = strs_Zeilen[eA] + "   ";
+                        int_Codefeld++;
+                        str_Artikelcode = strs_Felder[int_Codefeld] + "   ";
                     }
 
-                    if (teSearch.Substring(0, 3) != "Num") continue;
+                    if (str_Artikelcode.Substring(0, 3) != "Num") continue;
 
-                    double dblWert360_1 = 0;
-                    double dblWert360_2 = 0;
-                    double dblWert440_1 = 0;
+                    double dblEinstandspreis = 0;
+                    double dblVerkaufspreis = 0;
+                    double dblPreisliste1 = 0;
                     bool blnPreiseGelesen = true;
 
                     try
                     {
-                        dblWert360_1 = Math.Round(Convert.ToDouble(strs_Zeilen[eA + 1]), 2);
+                        dblEinstandspreis = Math.Round(Convert.ToDouble(strs_Felder[int_Codefeld + 1]), 2);
                     }
                     catch
                     {
                         blnPreiseGelesen = false;
                     }
 
-                    if (Double.IsNaN(dblWert360_1) || Double.IsInfinity(dblWert360_1)) dblWert360_1 = 0;
-
-                    try
-                    {
-                        dblWert360_2 = Math.Round(Convert.ToDouble(strs_Zeilen[eA+4]), 2);
-                    }
-                    catch
-                    {
-                        blnPreiseGelesen = false;
-                    }
-                    if (Double.IsNaN(dblWert360_2) || Double.IsInfinity(dblWert360_2)) dblWert360_2 = 0;
+                    if (Double.IsNaN(dblEinstandspreis) || Double.IsInfinity(dblEinstandspreis)) dblEinstandspreis = 0;
 
                     try
                     {
-                        dblWert440_1 = Math.Round(Convert.ToDouble(strs_Zeilen[eA+6]), 2);
+                        dblVerkaufspreis = Math.Round(Convert.ToDouble(strs_Felder[int_Codefeld+4]), 2);
                     }
                     catch
                     {
                         blnPreiseGelesen = false;
                     }
-                    if (Double.IsNaN(dblWert440_1) || Double.IsInfinity(dblWert440_1)) dblWert440_1 = 0;
+                    if (Double.IsNaN(dblVerkaufspreis) || Double.IsInfinity(dblVerkaufspreis)) dblVerkaufspreis = 0;
+
+                    try
+                    {
+                        dblPreisliste1 = Math.Round(Convert.ToDouble(strs_Felder[int_Codefeld+6]), 2);
+                    }
+                    catch
+                    {
+                        blnPreiseGelesen = false;
+                    }
+                    if (Double.IsNaN(dblPreisliste1) || Double.IsInfinity(dblPreisliste1)) dblPreisliste1 = 0;
 
                     int_AnzArtikel++;
                     LabelAnzArtikel.Text = int_AnzArtikel.ToString();
@@ -323,11 +323,11 @@ namespace DAL.Diverses.Forms
                     // ein Preis, der sich nicht lesen lässt, überschreibt nichts
                     if (!blnPreiseGelesen) continue;
 
-                    teSearch =  teSearch.Trim();
+                    str_Artikelcode =  str_Artikelcode.Trim();
 
                     ArrayList AL_Suche = new ArrayList();
-                    IDataReader iDr_Suche = ((FirmenStammdaten) _FirmenDaten).Database.ServerConnection.ExecuteSQLReaderQuery(
-                        str_sqlSuche + "'" + teSearch.Replace("'", "''") + "'");
+                    IDataReader iDr_Suche = _FirmenDaten.Database.ServerConnection.ExecuteSQLReaderQuery(
+                        str_sqlSuche + "'" + str_Artikelcode.Replace("'", "''") + "'");
                     while (iDr_Suche.Read())
                     {
                         if (!iDr_Suche.IsDBNull(0))
@@ -345,28 +345,28 @@ namespace DAL.Diverses.Forms
                         if (artThis.Empty) continue;
                         ArtikelItem artAktuell = (ArtikelItem) artThis;
 
-                        if (artAktuell.ArtikelCode != teSearch) continue;
+                        if (artAktuell.ArtikelCode != str_Artikelcode) continue;
 
-                        artAktuell.Verkaufspreis = dblWert360_2;
-                        artAktuell.Einstandspreis = dblWert360_1;
+                        artAktuell.Verkaufspreis = dblVerkaufspreis;
+                        artAktuell.Einstandspreis = dblEinstandspreis;
 
                         // Preisliste 1
                         PreislisteItem prlItemP1 = null;
 
-                        if (dblWert440_1 > 0)
+                        if (dblPreisliste1 > 0)
                         {
-                            prlItemP1 = artThis.Preisliste(itemVA, true);
+                            prlItemP1 = artThis.Preisliste(itemPreisliste1, true);
                         }
                         else
                         {
-                            prlItemP1 = artThis.Preisliste(itemVA, false);
+                            prlItemP1 = artThis.Preisliste(itemPreisliste1, false);
                         }
 
 
                         if (prlItemP1 != null)
-                            if (prlItemP1.Verkaufspreis != dblWert440_1)
+                            if (prlItemP1.Verkaufspreis != dblPreisliste1)
                             {
-                                prlItemP1.Verkaufspreis = dblWert440_1;
+                                prlItemP1.Verkaufspreis = dblPreisliste1;
                                 prlItemP1.GültikkeitAb = DateTime.Today;
 
                                 if (prlItemP1.Detached)
@@ -376,18 +376,18 @@ namespace DAL.Diverses.Forms
                             }
 
                         // Staffelpreise
-                        if (strs_Zeilen.Length > 11) // Also ein Staffelpreis
+                        if (strs_Felder.Length > 11) // Also ein Staffelpreis
                         {
                             List<double[]> _Staffelpreise = new List<double[]>();
                             for (int f = 0; f < 3; f++)
                             {
-                                double p = 0;
-                                double? m = new double?();
+                                double menge = 0;
+                                double preis = 0;
                                 try
                                 {
-                                    p = Convert.ToDouble(strs_Zeilen[11 + f*2]);
-                                    m = Convert.ToDouble(strs_Zeilen[12 + f*2]);
-                                    _Staffelpreise.Add(new double[] {p, m.Value});
+                                    menge = Convert.ToDouble(strs_Felder[11 + f*2]);
+                                    preis = Convert.ToDouble(strs_Felder[12 + f*2]);
+                                    _Staffelpreise.Add(new double[] {menge, preis});
                                 }
                                 catch
                                 {
