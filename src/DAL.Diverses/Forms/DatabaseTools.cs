@@ -35,7 +35,7 @@ namespace DAL.Diverses.Forms
     private Label LabelAnzeigeProvisionsabrechnungenLoeschdatum;
     private Button ButtonTestFuerNeugierige;
 
-    public DatabaseTools():base((DAL.Firmendaten.FirmenDaten)null)
+    public DatabaseTools():base(null)
 		{
 			InitializeComponent();
 		}
@@ -345,14 +345,14 @@ namespace DAL.Diverses.Forms
       string s = "";
 
       string sql = "SELECT Wert FROM $KONSTANTEN$ WHERE Kennung='#KENNUNG#' AND Nummer=#KONSTNR#";
-      sql = sql.Replace("#KENNUNG#", Kennung.ToString().Replace("'", "''"));
+      sql = sql.Replace("#KENNUNG#", Kennung.Replace("'", "''"));
       sql = sql.Replace("#KONSTNR#", KonstantenNummer.ToString());
 
       try
       {
          SqlCommand cmdKonstanten = new SqlCommand();
          cmdKonstanten.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-         cmdKonstanten.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
+         cmdKonstanten.Connection = _FirmenDaten.Database.ServerConnection;
          cmdKonstanten.CommandTimeout = 300;
          Reader = cmdKonstanten.ExecuteReader();
          
@@ -393,11 +393,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -434,11 +429,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -451,11 +441,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -468,11 +453,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -485,11 +465,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -502,11 +477,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -543,11 +513,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -584,11 +549,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -625,11 +585,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -666,11 +621,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -706,11 +656,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -746,11 +691,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdLoeschen = new SqlCommand();
-        cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdLoeschen.CommandTimeout = 300;
-
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
       }
       catch
@@ -770,10 +710,6 @@ namespace DAL.Diverses.Forms
 
       try
       {
-        SqlCommand cmdTest = new SqlCommand();
-        cmdTest.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-        cmdTest.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-        cmdTest.CommandTimeout = 300;
         _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
 
         s = "Beschreibung";
@@ -792,11 +728,6 @@ namespace DAL.Diverses.Forms
 
         try
         {
-          SqlCommand cmdLoeschen = new SqlCommand();
-          cmdLoeschen.CommandText = _FirmenDaten.Tabellennamen.ReplaceTablenames(sql);
-          cmdLoeschen.Connection = (System.Data.IDbConnection)_FirmenDaten.Database.ServerConnection;
-          cmdLoeschen.CommandTimeout = 300;
-
           _FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames(sql));
         }
         catch
