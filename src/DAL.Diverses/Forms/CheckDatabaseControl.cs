@@ -56,7 +56,7 @@ namespace DAL.Diverses.Forms
 			public Guid ArtikelID;
 		}
 
-		public CheckDatabaseControl() : base((FirmenDaten)null)
+		public CheckDatabaseControl() : base(null)
 		{
 			InitializeComponent();
 		}
@@ -548,13 +548,13 @@ namespace DAL.Diverses.Forms
 					switch(art)
 					{
 						case Kopfzeilenart.Auftrag:
-							verwaltung = (Kopfzeile)new AuftragKopfzeile((_FirmenDaten as DAL.Stammdaten.FirmenStammdaten), false);
+							verwaltung = new AuftragKopfzeile((_FirmenDaten as DAL.Stammdaten.FirmenStammdaten), false);
 							break;
 						case Kopfzeilenart.Bestellung:
-							verwaltung = (Kopfzeile)new BestellKopfzeile((_FirmenDaten as DAL.Stammdaten.FirmenStammdaten));
+							verwaltung = new BestellKopfzeile((_FirmenDaten as DAL.Stammdaten.FirmenStammdaten));
 							break;
 						case Kopfzeilenart.Angebot:
-							verwaltung = (Kopfzeile)new AngebotKopfzeile((_FirmenDaten as DAL.Stammdaten.FirmenStammdaten), false);
+							verwaltung = new AngebotKopfzeile((_FirmenDaten as DAL.Stammdaten.FirmenStammdaten), false);
 							break;
 						default:
 							continue;
@@ -564,7 +564,7 @@ namespace DAL.Diverses.Forms
 					double neuerWert = verwaltung.NettoAuftragswert(Berechnungsgrundlage.vonAngebotspositionen);
 					if(auftrag.Auftragswert != neuerWert)
 					{
-						auftrag.Auftragswert = verwaltung.NettoAuftragswert(Berechnungsgrundlage.vonAngebotspositionen);
+						auftrag.Auftragswert = neuerWert;
 						verwaltung.Update();
 					}
 				}
@@ -743,11 +743,9 @@ namespace DAL.Diverses.Forms
 			strSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(strSQL);
 			(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteSQLQuery(strSQL);
 
-			String strDummy;
 			strSQL = "SELECT Wert FROM $KONSTANTEN$ WHERE Kennung = 'PFADNAMEN' AND Nummer = 99";
 			strSQL = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(strSQL);
-			strDummy = (String)(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteScalar(strSQL);
-			strDatenPath = strDummy;
+			strDatenPath = (String)(_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection.ExecuteScalar(strSQL);
 			if (strDatenPath == "")
 			{
 				strSQL = "UPDATE $KONSTANTEN$ SET Wert='#GalleLinDatenPath#' WHERE Kennung = 'PFADNAMEN' AND NUMMER =99";
@@ -917,7 +915,7 @@ namespace DAL.Diverses.Forms
 				cmdCommand.CommandText = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Tabellennamen.ReplaceTablenames(strSQL);
 				cmdCommand.Connection = (_FirmenDaten as DAL.Stammdaten.FirmenStammdaten).Database.ServerConnection;
 				cmdCommand.CommandTimeout = 300;
-				cmdCommand.Parameters.Add(new SqlParameter("@Kennung", Kennung.ToString()));
+				cmdCommand.Parameters.Add(new SqlParameter("@Kennung", Kennung));
 				IDataReader rowReader = cmdCommand.ExecuteReader();
 				if (rowReader.Read())
 				{
@@ -945,7 +943,7 @@ namespace DAL.Diverses.Forms
 				da.UpdateCommand.Parameters.Add(new DBAL.SQL.Client.SqlParameter("@Zahlung", op.Zahlung));
 				da.UpdateCommand.Parameters.Add(new DBAL.SQL.Client.SqlParameter("@BezahltAm", op.Bezahlt));
 				da.UpdateCommand.Parameters.Add(new DBAL.SQL.Client.SqlParameter("@Rechnungsnummer", op.Beleg_Nummer));
-				int value = da.UpdateCommand.ExecuteNonQuery();
+				da.UpdateCommand.ExecuteNonQuery();
 			}
 		}
 
@@ -1096,7 +1094,7 @@ namespace DAL.Diverses.Forms
 				da.InsertCommand.Parameters.Add(new DBAL.SQL.Client.SqlParameter("@Wareneinkaufskonto", lag.Wareneinkaufskonto));
 				da.InsertCommand.Parameters.Add(new DBAL.SQL.Client.SqlParameter("@Kundenauftrag", lag.Kundenauftrag));
 				da.InsertCommand.Parameters.Add(new DBAL.SQL.Client.SqlParameter("@ArtikelID", lag.ArtikelID));
-				int result = da.InsertCommand.ExecuteNonQuery();
+				da.InsertCommand.ExecuteNonQuery();
 			}
 
 			// L A G E R M E N G E N   E R S T E L L E N
@@ -1183,7 +1181,7 @@ namespace DAL.Diverses.Forms
 				DAL.Konstante.ZahlungsbedingungenItemView zb =
 					new DAL.Konstante.ZahlungsbedingungenItemView(auftrag.Zahlungsbedingung);
 				DateTime faellig = auftrag.ValutadatumJN ? auftrag.Valutadatum : auftrag.Rechnungsdatum;
-				faellig = faellig.AddDays(new ZahlungsbedingungenItemView(auftrag.Zahlungsbedingung).Tage3);
+				faellig = faellig.AddDays(zb.Tage3);
 				
 				DAL.Rechnungsjournal.OffenePosten op = new DAL.Rechnungsjournal.OffenePosten((_FirmenDaten as DAL.Stammdaten.FirmenStammdaten));
 				op.Refresh(auftrag.Rechnungsnummer);
